@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Timers;
+using System.Windows.Threading;
+
+namespace Claymore
+{
+    public partial class LoadingAnimation : UserControl
+	{
+		private static LoadingAnimation m_instance;
+
+		private List<Image> loadAnimation = new List<Image>();
+		private System.Windows.Forms.Timer m_timer = new System.Windows.Forms.Timer();
+		private int m_count;
+
+		public static LoadingAnimation getInstance()
+		{
+			if (m_instance == null)
+			{
+				m_instance = new LoadingAnimation();
+			}
+			return m_instance;
+		}
+
+		public LoadingAnimation()
+		{
+			InitializeComponent();
+
+			IsVisibleChanged += _IsVisibleChanged;
+
+			if (m_instance == null)
+			{
+				m_instance = this;
+			}
+
+			loadAnimation.Add(imgLoadingAnimation1);
+			loadAnimation.Add(imgLoadingAnimation2);
+			loadAnimation.Add(imgLoadingAnimation3);
+			loadAnimation.Add(imgLoadingAnimation4);
+			loadAnimation.Add(imgLoadingAnimation5);
+			loadAnimation.Add(imgLoadingAnimation6);
+			loadAnimation.Add(imgLoadingAnimation7);
+			loadAnimation.Add(imgLoadingAnimation8);
+
+			m_timer.Interval = 200;
+			m_timer.Tick += OnTimer;
+		}
+
+		private void _IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+		{
+			if ((bool)e.NewValue == true)
+			{
+				ShowLoadingAnimation();
+			}
+			else
+			{
+				HideLoadingAnimation();
+			}
+		}
+
+
+		private void OnTimer(object sender, EventArgs e)
+		{
+			ThreadPool.QueueUserWorkItem(o =>
+			{
+				Dispatcher.BeginInvoke(new Action(
+				()=>
+				{
+					for (int i = 0; i < 8; i++)
+					{
+						loadAnimation[i].Visibility = Visibility.Collapsed;
+					}
+
+					loadAnimation[m_count].Visibility = Visibility.Visible;
+				}));
+			});
+
+			if (m_count < 7)
+			{
+				m_count++;
+			}
+			else
+			{
+				m_count = 0;
+			}
+		}
+
+		private void ShowLoadingAnimation()
+		{
+			m_timer.Start();
+		}
+
+		private void HideLoadingAnimation()
+		{
+			m_count = 0;
+			m_timer.Stop();
+
+			for (int i = 0; i < 8; i++)
+			{
+				loadAnimation[i].Visibility = Visibility.Collapsed;
+			}
+		}
+	}
+}
