@@ -1,0 +1,55 @@
+using Claymore;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Claymore.Tests
+{
+    public class IniHelperTests
+    {
+        public IniHelperTests()
+        {
+            Directory.CreateDirectory(Path.Combine(AppContext.BaseDirectory, "Config_Claymore"));
+            File.Delete(Path.Combine(AppContext.BaseDirectory, "Config_Claymore", "profile7.ini"));
+            File.Delete(Path.Combine(AppContext.BaseDirectory, "Config_Claymore", "Customize Effect profile7.ini"));
+        }
+
+        [Fact]
+        public void ProfileValuesAreWrittenAndReadBackApartFromTheCustomEffectProfile()
+        {
+            IniHelper ini = new IniHelper();
+            ini.setProfileIndex(7);
+            ini.setProfile("Lighting", "Effect", "5");
+            ini.setProfile("Profile", "Name", "Gaming");
+            ini.setCEProfileIndex(7);
+            ini.setCEProfile("Profile", "Name", "Custom");
+
+            Assert.Equal("5", ini.getProfile("Lighting", "Effect"));
+            Assert.Equal("Gaming", ini.getProfile("Profile", "Name"));
+            Assert.Equal("Custom", ini.getCEProfile("Profile", "Name"));
+            Assert.Equal("0", ini.getProfile("Lighting", "NoSuchKey"));
+            Assert.Equal("0", ini.getProfile("NoSuchSection", "Effect"));
+
+            ini.setProfile("Lighting", "Effect", "7");
+            Assert.Equal("7", ini.getProfile("Lighting", "Effect"));
+            Assert.Equal("Gaming", ini.getProfile("Profile", "Name"));
+        }
+
+        [Fact]
+        public void NoProfileChosenMeansNothingIsReadOrWritten()
+        {
+            IniHelper ini = new IniHelper();
+            ini.setProfile("Lighting", "Effect", "5");
+            Assert.Equal("", ini.getProfile("Lighting", "Effect"));
+            Assert.Equal("", ini.getCEProfile("Lighting", "Effect"));
+        }
+
+        [Fact]
+        public void MissingFileGivesTheDefault()
+        {
+            IniHelper ini = new IniHelper();
+            ini.setProfileIndex(99);
+            Assert.Equal("0", ini.getProfile("Profile", "Name"));
+        }
+    }
+}
