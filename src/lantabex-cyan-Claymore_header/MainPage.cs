@@ -105,7 +105,7 @@ namespace Claymore {
                         // 若遇到進入鍵盤韌體升級模式，則顯示韌體升級對話框
                         if (DeviceInfo.getInstance().bBootloaderMode == true)
                         {
-                            Upgrade objUpgrade = new Upgrade();
+                            LocalUpgrade objUpgrade = new LocalUpgrade();
                             objUpgrade.ShowDialog();
                             bResult = objUpgrade.bSuccessful;
                             
@@ -118,7 +118,7 @@ namespace Claymore {
                             Upgrade_Warning objUpgradeWarning = new Upgrade_Warning();
                             if (objUpgradeWarning.ShowDialog() == true)
                             {
-                                Upgrade objUpgrade = new Upgrade();
+                                LocalUpgrade objUpgrade = new LocalUpgrade();
                                 objUpgrade.ShowDialog();
                                 bResult = objUpgrade.bSuccessful;
 

@@ -3,12 +3,18 @@
  * [DllImport("kernel32.dll")] resolves on Linux. Built with gcc by the test project
  * into its output folder as kernel32.dll (tests/Claymore.Tests/Claymore.Tests.csproj).
  *
+ * LoadLibrary / GetProcAddress / FreeLibrary load a library as Windows does (dlopen): a bare
+ * name is looked up beside the application (this library's folder) first. OutputDebugString
+ * writes to stderr.
+ *
  * GetPrivateProfileString / WritePrivateProfileString do what Windows does: they read
  * and write INI files ("[section]" lines, "key=value" lines, names matched without regard
  * to case); a '\' in a path is a folder separator; the default comes back when the file,
  * the section or the key is missing. The strings come as UTF-16 (CharSet.Unicode); the
  * file is kept as UTF-8.
  */
+#define _GNU_SOURCE
+#include <dlfcn.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -240,4 +246,43 @@ int WritePrivateProfileString(const WCHAR *section, const WCHAR *key, const WCHA
     free(k);
     free(v);
     return result;
+}
+
+void *LoadLibrary(const char *dllToLoad)
+{
+    void *handle = NULL;
+    Dl_info self;
+    if (dllToLoad == NULL)
+        return NULL;
+    if (strchr(dllToLoad, '/') == NULL && strchr(dllToLoad, '\\') == NULL && dladdr((void *)LoadLibrary, &self) && self.dli_fname) {
+        char path[4096];
+        const char *slash = strrchr(self.dli_fname, '/');
+        int dir = slash ? (int)(slash - self.dli_fname) + 1 : 0;
+        snprintf(path, sizeof path, "%.*s%s", dir, self.dli_fname, dllToLoad);
+        handle = dlopen(path, RTLD_NOW | RTLD_NODELETE);
+    }
+    if (handle == NULL) {
+        char *path = strdup(dllToLoad);
+        for (char *p = path; *p; p++)
+            if (*p == '\\')
+                *p = '/';
+        handle = dlopen(path, RTLD_NOW | RTLD_NODELETE);
+        free(path);
+    }
+    return handle;
+}
+
+void *GetProcAddress(void *hModule, const char *procedureName)
+{
+    return hModule ? dlsym(hModule, procedureName) : NULL;
+}
+
+int FreeLibrary(void *hModule)
+{
+    return hModule ? dlclose(hModule) == 0 : 0;
+}
+
+void OutputDebugString(const char *message)
+{
+    fprintf(stderr, "%s\n", message ? message : "");
 }

@@ -51,5 +51,22 @@ namespace Claymore.Tests
             ini.setProfileIndex(99);
             Assert.Equal("0", ini.getProfile("Profile", "Name"));
         }
+
+        [Fact]
+        public void TheShippedSettingsAreWhatTheFirstStartReads()
+        {
+            IniHelper ini = new IniHelper();
+            Assert.Equal("1", ini.getConfig("Config", "Profile"));
+            string[] strNames = { "Profile 1", "Profile 2", "Profile 3", "Profile 4", "Profile 5", "Default" };
+            for (int i = 0; i < strNames.Length; i++)
+            {
+                ini.setProfileIndex(i + 1);
+                ini.setCEProfileIndex(i + 1);
+                Assert.Equal(strNames[i], ini.getProfile("Profile", "Name"));
+                Assert.Equal("", ini.getProfile("Profile", "Link"));
+                Assert.Equal("2", ini.getProfile("Lighting", "Effect"));
+                Assert.Equal("0", ini.getCEProfile("Profile", "Customize Effect"));
+            }
+        }
     }
 }

@@ -1138,6 +1138,7 @@ namespace Claymore
                 getWritableData(0x28, out kbInfoTemp);
 
                 byteSend[0x04] = kbInfoTemp.effectChoose.byteSelectedEffect;
+                m_bGetWritableData = false;
             }
 
             bResult = m_InterruptTransfer_Write(byteSend, byteSend.Length);

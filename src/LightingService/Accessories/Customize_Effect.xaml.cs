@@ -1,4 +1,3 @@
-using SFML.Ghost.Lighting;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -18,24 +17,7 @@ namespace Claymore
     /// </summary>
     public partial class Customize_Effect : UserControl
     {
-        private List<ColorPicker> m_colorPicker;
-        private List<NumericUpDown> m_colorR;
-        private List<NumericUpDown> m_colorG;
-        private List<NumericUpDown> m_colorB;
-
-        private List<Setting> m_settings;
-
-        //OutputDebugString API
-        [DllImport("kernel32.dll", EntryPoint = "OutputDebugString")]
-        public static extern void OutputDebugString(string message);
-
         #region Wave [0]
-        private int iColorPatternIndex, iDirection;
-        private bool m_bUsingPicker;
-        private int m_iLastColorR_Wave, m_iLastColorG_Wave, m_iLastColorB_Wave,
-                    m_iLastColorR_Ripple, m_iLastColorG_Ripple, m_iLastColorB_Ripple,
-                    m_iLastColorR_Reactive, m_iLastColorG_Reactive, m_iLastColorB_Reactive;
-
         private void OnCheck_RadioButton_Wave(object sender, RoutedEventArgs e)
         {
             try

@@ -13,6 +13,8 @@ namespace Claymore
     /// </summary>
     public partial class LocalUpgrade : Window, IComponentConnector
     {
+        public bool bSuccessful = false;
+
         public LocalUpgrade()
         {
             this.InitializeComponent();
@@ -89,6 +91,7 @@ namespace Claymore
             }
             else if(iUpgradeStatus == UpgradeStatus.SUCCESSFUL)
             {
+                bSuccessful = true;
                 WaitCallback workItemSuccess = delegate
                 {
                     this.Dispatcher.BeginInvoke((Action)(() =>

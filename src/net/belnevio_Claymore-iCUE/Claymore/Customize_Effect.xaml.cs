@@ -11,7 +11,6 @@ namespace Claymore
     public partial class Customize_Effect : UserControl
     {
         public static string[] EFFECT = { "Static", "Breathing", "Color Cycle", "Wave", "Ripple", "Reactive", "Starry Night", "Quicksand" };
-        private static Customize_Effect m_instance = null;
 
         private class Setting
         {
