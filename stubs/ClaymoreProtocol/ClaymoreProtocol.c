@@ -126,18 +126,10 @@ static uint32_t checksum(uint32_t iStart, uint32_t iLength)
     return iSum;
 }
 
-/* The bootloader's reports: info, reset, target, erase and checksum, write point, write. */
+/* The bootloader's reports: erase and checksum, write point, write. */
 static int iap_report(const unsigned char *in, unsigned char *out)
 {
     switch (in[0]) {
-    case 0x10:
-        if (in[1] == 0x01)
-            memcpy(kb.byteTarget, in + 4, 4);
-        else if (in[1] == 0x00)
-            memcpy(out + 4, kb.byteTarget, 4);
-        else
-            write32(out + 4, 1);
-        return 1;
     case 0x1D: {
         uint32_t iStart = read32(in + 4), iLength = read32(in + 8);
         if (iStart >= FLASH_SIZE || iLength > FLASH_SIZE - iStart)
@@ -298,6 +290,14 @@ int InterruptTransfer_Write(const unsigned char *byteOut, int nLength)
                 memcpy(kb.byteVersion, kb.byteFlash, 4);
                 kb.iOpenPid = 0;
             }
+        } else if (in[0] == 0x10) {                   /* the target: 0 the keyboard, 1 the 20-key pad */
+            if (in[1] == 0x01)
+                memcpy(kb.byteTarget, in + 4, 4);
+            else if (in[1] == 0x00)
+                memcpy(out + 4, kb.byteTarget, 4);
+            else
+                write32(out + 4, 1);
+            answer(out);
         } else if (kb.bIap ? iap_report(in, out) : ap_report(in, out)) {
             answer(out);
         }
