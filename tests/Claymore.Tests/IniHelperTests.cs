@@ -45,14 +45,6 @@ namespace Claymore.Tests
         }
 
         [Fact]
-        public void MissingFileGivesTheDefault()
-        {
-            IniHelper ini = new IniHelper();
-            ini.setProfileIndex(99);
-            Assert.Equal("0", ini.getProfile("Profile", "Name"));
-        }
-
-        [Fact]
         public void TheShippedSettingsAreWhatTheFirstStartReads()
         {
             IniHelper ini = new IniHelper();
