@@ -91,14 +91,18 @@ static int to_utf16(const char *s, WCHAR *out, int size)
     return n;
 }
 
-/* A path with '\' as folder separator made one with '/'. */
-static char *to_path(const WCHAR *w)
+/* A path with '\' as folder separator made one with '/', in place. */
+static char *slashes(char *s)
 {
-    char *s = to_utf8(w);
     for (char *p = s; p && *p; p++)
         if (*p == '\\')
             *p = '/';
     return s;
+}
+
+static char *to_path(const WCHAR *w)
+{
+    return slashes(to_utf8(w));
 }
 
 static char *trim(char *s)
@@ -262,10 +266,7 @@ void *LoadLibrary(const char *dllToLoad)
         handle = dlopen(path, RTLD_NOW | RTLD_NODELETE);
     }
     if (handle == NULL) {
-        char *path = strdup(dllToLoad);
-        for (char *p = path; *p; p++)
-            if (*p == '\\')
-                *p = '/';
+        char *path = slashes(strdup(dllToLoad));
         handle = dlopen(path, RTLD_NOW | RTLD_NODELETE);
         free(path);
     }
