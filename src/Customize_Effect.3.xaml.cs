@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 
 namespace Claymore
 {
@@ -36,21 +37,29 @@ namespace Claymore
         }
 
         /// <summary>
-        /// Keeps effect group iIndex in the custom-effect profile: each key it ticks with the group's
-        /// effect and settings (XML), the key's effect and the group list (INI), as LoadProfile reads them.
+        /// Leaves the custom-effect profile as the editor holds it, saving group iIndex: each key a group
+        /// ticks gets that group's effect and number (XML and INI), with group iIndex's settings; the keys
+        /// of the other groups keep theirs; a key no group ticks is cleared; the group list follows the editor.
         /// </summary>
         private void inifunction_ckKey(int iProfile, int iIndex)
         {
             try
             {
+                // This profile's own keys, not those of the last profile loaded.
+                try
+                {
+                    m_customEffectInfo = XmlHelper.getInstance().ReadCustomEffectProfile(iProfile + 1);
+                }
+                catch (FileNotFoundException)
+                {
+                    m_customEffectInfo = null;
+                }
                 if (m_customEffectInfo == null || m_customEffectInfo.customEffectSettings == null)
                 {
                     CEDefault();
                 }
 
-                int iEffect = m_iEffectId[iIndex];
-                string strEffect = iEffect.ToString();
-                string strGroup = iEffect_Group[iIndex].ToString();
+                int iGroups = customEffectIndexList.Count;
                 Setting setting = m_settings[iIndex];
 
                 for (int iCol = 0; iCol < COL; iCol++)
@@ -58,19 +67,27 @@ namespace Claymore
                     for (int iRow = 0; iRow < ROW; iRow++)
                     {
                         CustomEffectSettings key = m_customEffectInfo.customEffectSettings[ROW * iCol + iRow];
-                        if (m_bCheckedKey[iIndex, iCol, iRow])
+                        int iGroup = 0;
+                        while (iGroup < iGroups && !m_bCheckedKey[iGroup, iCol, iRow])
                         {
-                            key.strEffect = strEffect;
-                            key.strIscheck = "1";
-                            key.strGroup_Static = (iEffect == (int)Effect_List.Static_Color) ? strGroup : "0";
-                            key.strGroup_Breath = (iEffect == (int)Effect_List.Breathing) ? strGroup : "0";
-                            key.strGroup_Colorcycle = (iEffect == (int)Effect_List.Color_Cycle) ? strGroup : "0";
-                            key.strGroup_Wave = (iEffect == (int)Effect_List.Wave) ? strGroup : "0";
-                            key.strGroup_Ripple = (iEffect == (int)Effect_List.Ripple) ? strGroup : "0";
-                            key.strGroup_Reactive = (iEffect == (int)Effect_List.Reactive) ? strGroup : "0";
-                            key.strGroup_Starrynight = (iEffect == (int)Effect_List.StarryNight) ? strGroup : "0";
-                            key.strGroup_Quicksand = (iEffect == (int)Effect_List.Quicksand) ? strGroup : "0";
+                            iGroup++;
+                        }
+                        int iEffect = (iGroup < iGroups) ? m_iEffectId[iGroup] : 999;
+                        string strGroup = ((iEffect == (int)Effect_List.Static_Color) ? iGroup + 1 : iGroup).ToString();
 
+                        key.strEffect = iEffect.ToString();
+                        key.strIscheck = (iGroup < iGroups) ? "1" : "0";
+                        key.strGroup_Static = (iEffect == (int)Effect_List.Static_Color) ? strGroup : "0";
+                        key.strGroup_Breath = (iEffect == (int)Effect_List.Breathing) ? strGroup : "0";
+                        key.strGroup_Colorcycle = (iEffect == (int)Effect_List.Color_Cycle) ? strGroup : "0";
+                        key.strGroup_Wave = (iEffect == (int)Effect_List.Wave) ? strGroup : "0";
+                        key.strGroup_Ripple = (iEffect == (int)Effect_List.Ripple) ? strGroup : "0";
+                        key.strGroup_Reactive = (iEffect == (int)Effect_List.Reactive) ? strGroup : "0";
+                        key.strGroup_Starrynight = (iEffect == (int)Effect_List.StarryNight) ? strGroup : "0";
+                        key.strGroup_Quicksand = (iEffect == (int)Effect_List.Quicksand) ? strGroup : "0";
+
+                        if (iGroup == iIndex)
+                        {
                             key.strColorR = iCEColor[iIndex, 0].ToString();
                             key.strColorG = iCEColor[iIndex, 1].ToString();
                             key.strColorB = iCEColor[iIndex, 2].ToString();
@@ -78,35 +95,27 @@ namespace Claymore
                             key.strDirection = setting.iDirection.ToString();
                             key.strColor_Partern = setting.iType1_ColorOrPattern.ToString();
                             key.strColor_Partern_Index = iColorPatternIndex.ToString();
-                            key.strColor_Random = ((iEffect == (int)Effect_List.StarryNight) ? setting.iType4_StarOnOrRandom : setting.iType2_ColorOrRandom).ToString();
-                            key.strColor_Sky_ON_OFF = setting.iType3_SkyOnOrSkyOff.ToString();
-                            SetColorStrings(iColorStarrySky, c => key.strColor_Sky_ColorR = c, c => key.strColor_Sky_ColorG = c, c => key.strColor_Sky_ColorB = c);
-                            SetColorStrings(iColorStarryStar, c => key.strColor_Star_ColorR = c, c => key.strColor_Star_ColorG = c, c => key.strColor_Star_ColorB = c);
-                            SetColorStrings(iColorSandRow1, c => key.strColor_sandrow1_ColorR = c, c => key.strColor_sandrow1_ColorG = c, c => key.strColor_sandrow1_ColorB = c);
-                            SetColorStrings(iColorSandRow2, c => key.strColor_sandrow2_ColorR = c, c => key.strColor_sandrow2_ColorG = c, c => key.strColor_sandrow2_ColorB = c);
-                            SetColorStrings(iColorSandRow3, c => key.strColor_sandrow3_ColorR = c, c => key.strColor_sandrow3_ColorG = c, c => key.strColor_sandrow3_ColorB = c);
-                            SetColorStrings(iColorSandRow4, c => key.strColor_sandrow4_ColorR = c, c => key.strColor_sandrow4_ColorG = c, c => key.strColor_sandrow4_ColorB = c);
-                            SetColorStrings(iColorSandRow5, c => key.strColor_sandrow5_ColorR = c, c => key.strColor_sandrow5_ColorG = c, c => key.strColor_sandrow5_ColorB = c);
-                            SetColorStrings(iColorSandRow6, c => key.strColor_sandrow6_ColorR = c, c => key.strColor_sandrow6_ColorG = c, c => key.strColor_sandrow6_ColorB = c);
-                        }
-                        else if (strEffect == key.strEffect && strGroup == GroupOf(key, iEffect))
-                        {
-                            // A key this group held and no longer ticks; the other groups keep theirs.
-                            key.strEffect = "999";
-                            key.strIscheck = "0";
-                        }
-                        else
-                        {
-                            continue;
+                            key.strColor_Random = setting.bRandom ? "1" : "0";
+                            key.strColor_Sky_ON_OFF = iStarryswitch_Sky.ToString();
+                            SetColorStrings(setting.iBackground, c => key.strColor_Sky_ColorR = c, c => key.strColor_Sky_ColorG = c, c => key.strColor_Sky_ColorB = c);
+                            SetColorStrings(setting.iColor, c => key.strColor_Star_ColorR = c, c => key.strColor_Star_ColorG = c, c => key.strColor_Star_ColorB = c);
+                            SetColorStrings(setting.iColorRow1, c => key.strColor_sandrow1_ColorR = c, c => key.strColor_sandrow1_ColorG = c, c => key.strColor_sandrow1_ColorB = c);
+                            SetColorStrings(setting.iColorRow2, c => key.strColor_sandrow2_ColorR = c, c => key.strColor_sandrow2_ColorG = c, c => key.strColor_sandrow2_ColorB = c);
+                            SetColorStrings(setting.iColorRow3, c => key.strColor_sandrow3_ColorR = c, c => key.strColor_sandrow3_ColorG = c, c => key.strColor_sandrow3_ColorB = c);
+                            SetColorStrings(setting.iColorRow4, c => key.strColor_sandrow4_ColorR = c, c => key.strColor_sandrow4_ColorG = c, c => key.strColor_sandrow4_ColorB = c);
+                            SetColorStrings(setting.iColorRow5, c => key.strColor_sandrow5_ColorR = c, c => key.strColor_sandrow5_ColorG = c, c => key.strColor_sandrow5_ColorB = c);
+                            SetColorStrings(setting.iColorRow6, c => key.strColor_sandrow6_ColorR = c, c => key.strColor_sandrow6_ColorG = c, c => key.strColor_sandrow6_ColorB = c);
                         }
                         IniHelper.getInstance().setCEProfile("KeyAssignment-" + iCol + "," + iRow, "Effect", key.strEffect);
                     }
                 }
                 XmlHelper.getInstance().WriteCustomEffectProfile(iProfile + 1, m_customEffectInfo);
 
-                int iCount = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Group Listview Count"));
-                IniHelper.getInstance().setCEProfile("List View", "Index" + (iIndex + 1), strEffect);
-                IniHelper.getInstance().setCEProfile("Profile", "Group Listview Count", Math.Max(iCount, iIndex + 1).ToString());
+                for (int i = 0; i < iGroups; i++)
+                {
+                    IniHelper.getInstance().setCEProfile("List View", "Index" + (i + 1), m_iEffectId[i].ToString());
+                }
+                IniHelper.getInstance().setCEProfile("Profile", "Group Listview Count", iGroups.ToString());
                 IniHelper.getInstance().setCEProfile("Profile", "Customize Effect", "1");
                 IniHelper.getInstance().setCEProfile("Profile", "Default", "0");
                 GamePresetini(iIndex);
@@ -114,21 +123,6 @@ namespace Claymore
             catch (Exception ex)
             {
                 OutputDebugString("[Claymore][Customize_Effect][inifunction_ckKey] Exception: " + ex.Message.ToString());
-            }
-        }
-
-        private static string GroupOf(CustomEffectSettings key, int iEffect)
-        {
-            switch ((Effect_List)iEffect)
-            {
-                case Effect_List.Static_Color: return key.strGroup_Static;
-                case Effect_List.Breathing: return key.strGroup_Breath;
-                case Effect_List.Color_Cycle: return key.strGroup_Colorcycle;
-                case Effect_List.Wave: return key.strGroup_Wave;
-                case Effect_List.Ripple: return key.strGroup_Ripple;
-                case Effect_List.Reactive: return key.strGroup_Reactive;
-                case Effect_List.StarryNight: return key.strGroup_Starrynight;
-                default: return key.strGroup_Quicksand;
             }
         }
 
