@@ -38,8 +38,9 @@ namespace Claymore
 
         /// <summary>
         /// Leaves the custom-effect profile as the editor holds it, saving group iIndex: each key a group
-        /// ticks gets that group's effect and number (XML and INI), with group iIndex's settings; the keys
-        /// of the other groups keep theirs; a key no group ticks is cleared; the group list follows the editor.
+        /// ticks gets that group's effect and number in the XML, and its effect in the INI as CEDefault has it,
+        /// with group iIndex's settings; the keys of the other groups keep theirs; a key no group ticks is
+        /// cleared; the group list follows the editor.
         /// </summary>
         private void inifunction_ckKey(int iProfile, int iIndex)
         {

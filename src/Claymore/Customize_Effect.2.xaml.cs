@@ -465,7 +465,7 @@ namespace Claymore
 
                         checkGamePresetDet(lvEffect.SelectedIndex);
                         customEffectIndexList.RemoveAt(lvEffect.SelectedIndex);
-                        lvEffect.Items.Remove(lvEffect.SelectedItem);
+                        lvEffect.Items.RemoveAt(lvEffect.SelectedIndex);
                         if (lvEffect.Items.Count > 0)
                         {
                             lvEffect.SelectedIndex = 0;

@@ -282,11 +282,11 @@ namespace Claymore {
                             ckKey[l, m].IsChecked = true;
                         }
                         if (iRandom == 0) {
-                            m_settings[lvEffect.SelectedIndex].bRandom = false;
+                            m_settings[quicksandGroup].bRandom = false;
                             m_bLoadQuicksand_colorRow = true;
                         }
                         else if (iRandom == 1) {
-                            m_settings[lvEffect.SelectedIndex].bRandom = true;
+                            m_settings[quicksandGroup].bRandom = true;
                             m_bLoadQuicksand_colorRow = false;
                         }
                         if (iRandom == 0) {

@@ -110,11 +110,11 @@ namespace Claymore
         public void CreateDefaultIni()
         {
             /** Lighting **/
-            WritePrivateProfileString("Lighting", "Effect", "0", @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
-            WritePrivateProfileString("Lighting", "ColorR", "255", @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
-            WritePrivateProfileString("Lighting", "ColorG", "0", @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
-            WritePrivateProfileString("Lighting", "ColorB", "0", @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
-            WritePrivateProfileString("Lighting", "Random", "0", @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+            WritePrivateProfileString("Lighting", "Effect", "0", PROFILE_INI_DIR + "profile1.ini");
+            WritePrivateProfileString("Lighting", "ColorR", "255", PROFILE_INI_DIR + "profile1.ini");
+            WritePrivateProfileString("Lighting", "ColorG", "0", PROFILE_INI_DIR + "profile1.ini");
+            WritePrivateProfileString("Lighting", "ColorB", "0", PROFILE_INI_DIR + "profile1.ini");
+            WritePrivateProfileString("Lighting", "Random", "0", PROFILE_INI_DIR + "profile1.ini");
 
             /** Key Assignment **/
             for (int iRow = 0; iRow < 16; iRow++)
@@ -124,60 +124,60 @@ namespace Claymore
                     //-- Keyboard Function
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Keyboard Func", ""
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Keyboard Func-Key Code", "-1"
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
 
                     //-- Mouse Functuion
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Mouse Func", "-1"
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Mouse Func-Key Code", "-1"
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
 
                     //-- Marco
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Assigned Macro", "-1"
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Assigned Macro Name", ""
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
 
                     //-- Launch
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Launch", "-1"
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Launch-Program", ""
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Launch-Website", ""
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
 
                     //-- Multimedia
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Multimedia", "-1"
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Multimedia-Key Code", "-1"
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
 
                     //-- Windows Shortcuts
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Windows Shortcuts", "-1"
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
 
                     //-- Disable
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Disable", "0"
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
 
                     //-- Keyboard Funtions Mode Selection
                     WritePrivateProfileString("KeyAssignment-" + iRow + "," + iCol
                                             , "Selected Mode", "0"
-                                            , @"D:\Project\ROG Armoury II for BRIVERIA\Main\ROG Armoury II for BRIVERIA\ROG Armoury\bin\x86\Debug\Config_Claymore\profile1.ini");
+                                            , PROFILE_INI_DIR + "profile1.ini");
                 }
             }
         }

@@ -14,6 +14,8 @@ namespace Claymore
 
         public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
+            if (!(values[0] is double && values[1] is double && values[2] is double))
+                return Binding.DoNothing;
             double value = (double)values[0];
             double minimum = (double)values[1];
             double maximum = (double)values[2];

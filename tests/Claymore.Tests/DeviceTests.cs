@@ -47,6 +47,8 @@ namespace Claymore.Tests
         {
             KeyboardStandIn.PlugIn(bPlugged: false);
             Assert.True(DeviceInfo.getInstance().bNoDevice);
+            ProtocolInfo info;
+            Assert.False(Protocol.getInstance().getWritableData(ProtocolDefine.WRITABLE_DATA_MODE_DATA, out info));
 
             KeyboardStandIn.PlugIn(bBootloader: true);
             Assert.False(DeviceInfo.getInstance().bNoDevice);
@@ -116,6 +118,7 @@ namespace Claymore.Tests
             page.groupMap.effectModeData[6].byteSelectedEffect = EffectType.BREATHING;
             page.groupMap.effectModeData[6].byteSpeed = 34;
             page.groupMap.effectModeData[6].byteColorG = 200;
+            page.groupMap.effectModeData[5] = null; // an unused group where a mode data report starts
             page.multiColor.byteColor[0, 5, 0] = 9;
             page.multiColor.byteColor[0, 5, 2] = 99;
 

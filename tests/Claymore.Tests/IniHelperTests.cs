@@ -59,6 +59,21 @@ namespace Claymore.Tests
                 Assert.Equal("2", ini.getProfile("Lighting", "Effect"));
                 Assert.Equal("0", ini.getCEProfile("Profile", "Customize Effect"));
             }
+
+            // The default profile is made in the settings folder beside the plug-in.
+            string strProfile1 = Path.Combine(AppContext.BaseDirectory, "Config_Claymore", "profile1.ini");
+            string strShipped = File.ReadAllText(strProfile1);
+            try
+            {
+                ini.CreateDefaultIni();
+                ini.setProfileIndex(1);
+                Assert.Equal("0", ini.getProfile("Lighting", "Effect"));
+                Assert.Equal("-1", ini.getProfile("KeyAssignment-15,7", "Mouse Func"));
+            }
+            finally
+            {
+                File.WriteAllText(strProfile1, strShipped);
+            }
         }
     }
 }

@@ -156,10 +156,11 @@ namespace Claymore
 			ManagementBaseObject mbo = (ManagementBaseObject)e.NewEvent.Properties["TargetInstance"].Value;
 			string strData = mbo.Properties["Name"].Value.ToString();
 
+			IniHelper ini = new IniHelper();
 			for (int i = 0; i < MainPage.PROFILE.Length; i++)
 			{
-				IniHelper.getInstance().setProfileIndex(i + 1);
-				string strDataCmp = System.IO.Path.GetFileName(IniHelper.getInstance().getProfile("Profile", "Link"));
+				ini.setProfileIndex(i + 1);
+				string strDataCmp = System.IO.Path.GetFileName(ini.getProfile("Profile", "Link"));
 				if (strData.Equals(strDataCmp))
 				{
 					ThreadPool.QueueUserWorkItem(o =>
@@ -194,9 +195,8 @@ namespace Claymore
 				openFileDialog.RestoreDirectory = true;
 				openFileDialog.InitialDirectory = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 				openFileDialog.Filter = "Exe Files (*.exe)|*.exe";
-				openFileDialog.ShowDialog();
-
-				tbProgramLink.Text = openFileDialog.FileName;
+				if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+					tbProgramLink.Text = openFileDialog.FileName;
 				return;
 			}
 

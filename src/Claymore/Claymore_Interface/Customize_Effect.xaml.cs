@@ -98,7 +98,7 @@ namespace Claymore
         }
         private void SetKeyCoordinates_Row2()
         {
-            int KEY_TOP_ROW2 = RIPPLE_SLOW;
+            int KEY_TOP_ROW2 = 128;
             Canvas.SetLeft(ckKey[0, 1], 334); Canvas.SetTop(ckKey[0, 1], KEY_TOP_ROW2); ckKey[0, 1].Visibility = Visibility.Visible;
             Canvas.SetLeft(ckKey[0, 6], 360); Canvas.SetTop(ckKey[0, 6], KEY_TOP_ROW2); ckKey[0, 6].Visibility = Visibility.Visible;
             Canvas.SetLeft(ckKey[0, 7], 385); Canvas.SetTop(ckKey[0, 7], KEY_TOP_ROW2); ckKey[0, 7].Visibility = Visibility.Visible;

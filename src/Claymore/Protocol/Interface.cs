@@ -296,7 +296,7 @@ namespace Claymore
             for (int iStart = 0; iStart < iCount; iStart += MODE_DATA_SIZE)
             {
                 ProtocolInfo info = new ProtocolInfo();
-                info.effectModeData = modeData.Skip(iStart).Take(Math.Min(MODE_DATA_SIZE, iCount - iStart)).ToArray();
+                info.effectModeData = modeData.Skip(iStart).Take(Math.Min(MODE_DATA_SIZE, iCount - iStart)).Select(data => data ?? new EffectModeData()).ToArray();
                 info.effectModeData[0].byteIndex = BitConverter.GetBytes((short)iStart);
                 bResult &= Protocol.getInstance().setWritableData(ProtocolDefine.WRITABLE_DATA_MODE_DATA, info);
                 if (info.effectModeData.Any(data => data != null && data.byteSelectedEffect == EffectType.QUICKSAND))

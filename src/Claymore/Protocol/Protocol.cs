@@ -1136,6 +1136,11 @@ namespace Claymore
             {
                 ProtocolInfo kbInfoTemp = new ProtocolInfo();
                 getWritableData(0x28, out kbInfoTemp);
+                if (kbInfoTemp == null)
+                {
+                    kbInfo = null;
+                    return false;
+                }
 
                 byteSend[0x04] = kbInfoTemp.effectChoose.byteSelectedEffect;
                 m_bGetWritableData = false;

@@ -130,6 +130,10 @@ namespace Claymore
                 {
                     customizeRectInfo.iCurrentSelectedIndex = -1;
                 }
+                else if (customizeRectInfo.iCurrentMouseDownIndex < customizeRectInfo.iCurrentSelectedIndex)
+                {
+                    customizeRectInfo.iCurrentSelectedIndex -= 1;
+                }
                 customizeRectInfo.nGradientStops -= 1;
             }
 
@@ -256,6 +260,8 @@ namespace Claymore
 
         private void CustomizeColor_Click(object sender, EventArgs e)
         {
+            if (customizeRectInfo.ColorList == null)
+                return;
             SetCustomColorPattern("Increase");
         }
         #endregion ColorPattern
