@@ -299,7 +299,7 @@ namespace Claymore
                 info.effectModeData = modeData.Skip(iStart).Take(Math.Min(MODE_DATA_SIZE, iCount - iStart)).Select(data => data ?? new EffectModeData()).ToArray();
                 info.effectModeData[0].byteIndex = BitConverter.GetBytes((short)iStart);
                 bResult &= Protocol.getInstance().setWritableData(ProtocolDefine.WRITABLE_DATA_MODE_DATA, info);
-                if (info.effectModeData.Any(data => data != null && data.byteSelectedEffect == EffectType.QUICKSAND))
+                if (info.effectModeData.Any(data => data.byteSelectedEffect == EffectType.QUICKSAND))
                     bResult &= Protocol.getInstance().setWritableData(ProtocolDefine.WRITABLE_DATA_QUICKSAND_ROW_COLOR, info);
             }
 
