@@ -1,333 +1,471 @@
+using PluginInterface;
 using System;
+using System.Runtime.InteropServices;
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
 
-namespace Claymore {
-    public partial class Customize_Effect : UserControl {
-        public void LoadProfile() {
-            m_customEffectInfo = XmlHelper.getInstance().ReadCustomEffectProfile(MainPage.getInstance().iProfileIndex);
-            var index = 0;
-            var i = 0;
-            var j = 0;
-            int numbersGroup;
-            int qwerGroup;
-            int fnKeysGroup;
-            int arrowKeysGroup;
-            int allGroup;
-            int wasdGroup;
-            var breathGroup = 0;
-            var colorCycleGroup = 0;
-            var waveGroup = 0;
-            var rippleGroup = 0;
-            var reactiveGroup = 0;
-            var starrynightGroup = 0;
-            var quicksandGroup = 0;
-            var tempstring = null as string;
-            var count = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Group Listview Count"));
-            var staticGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[0].strGroup_Static);
-            for (var k = 0; k < count; k++) {
-                tempstring = IniHelper.getInstance().getCEProfile("List View", "Index" + (k + 1));
-                if (tempstring == "0") {
-                    lvAddEffect.SelectedIndex = 0;
+namespace Claymore
+{
+    public partial class Customize_Effect : UserControl
+    {
+        [DllImport("kernel32.dll")]
+        public static extern void OutputDebugString(string message);
+
+        private static Customize_Effect m_instance = null;
+
+        private int iSameIndex = 0;
+
+        public const int COL = 16;
+        public const int ROW = 8;
+
+        private const int EFFECT_SIZE = 104;
+        private const int BREATH_SLOW = 74;
+        private const int BREATH_NORMAL = 34;
+        private const int BREATH_FAST = 5;
+        private int iSpeed_Breath = 1;
+
+        private const int COLOR_CYCLE_SLOW = 158;
+        private const int COLOR_CYCLE_NORMAL = 138;
+        private const int COLOR_CYCLE_FAST = 106;
+        private int iSpeed_ColorCycle = 1;
+
+        private const int WAVE_SLOW = 65;
+        private const int WAVE_NORMAL = 50;
+        private const int WAVE_FAST = 35;
+        private int iSpeed_Wave = 1;
+
+        private const int RIPPLE_SLOW = 128;
+        private const int RIPPLE_NORMAL = 108;
+        private const int RIPPLE_FAST = 100;
+        private int iSpeed_Ripple = 1;
+
+        private const int REACTIVE_SLOW = 70;
+        private const int REACTIVE_NORMAL = 56;
+        private const int REACTIVE_FAST = 24;
+        private int iSpeed_Reactive = 1;
+
+        private const int STARRY_NIGHT_SLOW = 78;
+        private const int STARRY_NIGHT_NORMAL = 54;
+        private const int STARRY_NIGHT_FAST = 36;
+        private int iSpeed_Starrynight = 1;
+
+        private const int QUICKSAND_SLOW = 113;
+        private const int QUICKSAND_NORMAL = 103;
+        private const int QUICKSAND_FAST = 98;
+        private int iSpeed_Quicksand = 1;
+
+        private const int COLOR = 3;
+
+        private int[] iEffect_Group = new int[EFFECT_SIZE];
+        private int[] iEffect_Number = new int[EFFECT_SIZE];
+        private int[,] iCEColor = new int[EFFECT_SIZE, COLOR];
+
+        private int iStatic_Group = 0;
+        private int iBreath_Group = 0;
+        private int iColorcycle_Group = 0;
+        private int iWave_Group = 0;
+        private int iRipple_Group = 0;
+        private int iReactive_Group = 0;
+        private int iStarrynight_Group = 0;
+        private int iQuicksand_Group = 0;
+
+        private int iColorPattern = 2;
+        private int iColorPatternIndex = 0;
+        private int iIniColorPatternIndex = 0;
+
+        private int iDirection = 0;
+
+        private int iStarryswitch_Sky = 1;
+
+        private int iRandom = 0;
+
+        private int load_i = 0;
+        private int load_j = 0;
+
+        public int[]iColorSandRow1  = {255, 0, 0};
+        public int[]iColorSandRow2  = {255, 0, 0};
+        public int[]iColorSandRow3  = {255, 0, 0};
+        public int[]iColorSandRow4  = {255, 0, 0};
+        public int[]iColorSandRow5  = {255, 0, 0};
+        public int[]iColorSandRow6  = {255, 0, 0};
+        public int[]iColorStarrySky = {255, 0, 0};
+        public int[]iColorStarryStar= {255, 0, 0};
+
+        private int iIndexcount = 0;
+
+        private bool m_bUsingPicker = false;
+
+        private bool m_bSwitchSkyAndStar = false;
+        private bool m_bSwitchRowColor = false;
+        private bool m_bSwitchStatic = false;
+        private bool m_bDeleteEffect = false;
+        private bool m_bLoadStatic = false;
+        private bool m_bLoadBreathing = false;
+        private bool m_bLoadColorCycle = false;
+        private bool m_bLoadWave = false;
+        private bool m_bLoadRipple = false;
+        private bool m_bLoadReactive = false;
+        private bool m_bLoadStarrynight = false;
+        private bool m_bLoadQuicksand = false;
+        private bool m_bLoadWave_Pattern = false;
+        private bool m_bLoadRipple_Random = false;
+        private bool m_bLoadQuicksand_colorRow = false;
+        private bool m_bLoadStarry_Sky = false;
+        private bool m_bLoadStarry_Star = false;
+        private bool m_bMultiSaveflag = false;
+
+        public bool m_bQuickSandChangeFlag = false;//Custom_Effect and quick sand Demo Change Flag
+        public bool m_bStarryNightChangeFlag = false;
+
+        private bool m_bckAllflag = false;
+        private bool m_bckWASDflag = false;
+        private bool m_bckQWERflag = false;
+        private bool m_bckNumbersflag = false;
+        private bool m_bckFnKeysflag = false;
+        private bool m_bckArrowKeysflag = false;
+
+        private bool m_bckAllChecked = false;
+        private bool m_bckQWERChecked = false;
+        private bool m_bckWASDChecked = false;
+        private bool m_bckNumbersChecked = false;
+        private bool m_bckFnKeysChecked = false;
+        private bool m_bckArrowKeysChecked = false;
+
+        private bool m_bGamePresetflag = false;
+
+        private byte[,] m_byteSelectEffectArray = new byte[COL, ROW];
+        private int[] m_iEffectId = new int[EFFECT_SIZE];
+        private bool[,,] m_bCheckedKey = new bool[EFFECT_SIZE, COL, ROW];
+        public CheckBox[,] ckKey = new CheckBox[COL, ROW];
+
+        // For Multi-Static
+        private MultiStatic m_multiColor = new MultiStatic();
+
+        //for NumericUpDown div
+        private System.Collections.Generic.List<ColorPicker> m_colorPicker = new System.Collections.Generic.List<ColorPicker>();
+        private System.Collections.Generic.List<NumericUpDown> m_colorR = new System.Collections.Generic.List<NumericUpDown>();
+        private System.Collections.Generic.List<NumericUpDown> m_colorG = new System.Collections.Generic.List<NumericUpDown>();
+        private System.Collections.Generic.List<NumericUpDown> m_colorB = new System.Collections.Generic.List<NumericUpDown>();
+        public System.Collections.Generic.List<int> customEffectIndexList = new System.Collections.Generic.List<int>();
+        public System.Collections.Generic.List<bool> customEffectStatusList = new System.Collections.Generic.List<bool>();
+
+        private CustomEffectInfo m_customEffectInfo;
+        //Multi-Setting Variable
+        private System.Collections.Generic.List<Setting> m_settings = new System.Collections.Generic.List<Setting>();
+
+        //Last Color Change start
+        private int m_iLastColorR_Static = 0;
+        private int m_iLastColorG_Static = 0;
+        private int m_iLastColorB_Static = 0;
+        private int m_iLastColorR_Breathing = 0;
+        private int m_iLastColorG_Breathing = 0;
+        private int m_iLastColorB_Breathing = 0;
+        private int m_iLastColorR_Wave = 0;
+        private int m_iLastColorG_Wave = 0;
+        private int m_iLastColorB_Wave = 0;
+        private int m_iLastColorR_Ripple = 0;
+        private int m_iLastColorG_Ripple = 0;
+        private int m_iLastColorB_Ripple = 0;
+        private int m_iLastColorR_Reactive = 0;
+        private int m_iLastColorG_Reactive = 0;
+        private int m_iLastColorB_Reactive = 0;
+        private int m_iLastColorR_StarryNight = 0;
+        private int m_iLastColorG_StarryNight = 0;
+        private int m_iLastColorB_StarryNight = 0;
+        private int m_iLastColorR_Quicksand = 0;
+        private int m_iLastColorG_Quicksand = 0;
+        private int m_iLastColorB_Quicksand = 0;
+        //Last Color Change end
+
+        //Claymore V2.0.0.15-Animation display
+        public LoadingAnimation loadingCEanimation = new LoadingAnimation();
+
+        //Claymore V2.0.0.20--Send/Receive Data
+        private ProtocolInfo m_protocolInfo = new ProtocolInfo();
+
+        public Customize_Effect()  //constructor initialize
+        {
+            try
+            {
+                InitializeComponent();
+
+                IsVisibleChanged += _IsVisibleChanged;
+
+                //Color_Pattern initializing
+                MakeColorPattern();
+
+                //Making NumericUpDown
+                MakeNumUpDown_Static();
+                MakeNumUpDown_Breathing();
+                MakeNumUpDown_Wave();
+                MakeNumUpDown_Ripple();
+                MakeNumUpDown_Reactive();
+                MakeNumUpDown_StarryNight();
+                MakeNumUpDown_Quicksand();
+
+                //Making each Key
+                MakeKey();
+
+                //List Box initialize
+                for (int i = 0; i < EFFECT_SIZE; i++)
+                {
+                    m_iEffectId[i] = -1;
                 }
-                else if (tempstring == "1") {
-                    lvAddEffect.SelectedIndex = 1;
+
+                MainCanvas.Children.Add(loadingCEanimation);
+                Canvas.SetLeft(loadingCEanimation, 2);
+                Canvas.SetTop(loadingCEanimation, 4);
+                loadingCEanimation.Visibility = Visibility.Hidden;
+
+                MainCanvas.MouseLeftButtonDown += new MouseButtonEventHandler(OnMouseLeftButtonDown_ListView);
+
+                //Claymore V2.0.0.20--Send/Receive Data
+                m_protocolInfo.groupMap.effectModeData = new EffectModeData[EFFECT_SIZE];
+                for (int i = 0; i < EFFECT_SIZE; i++)
+                {
+                    m_protocolInfo.groupMap.effectModeData[i] = new EffectModeData();
                 }
-                else if (tempstring == "2") {
-                    lvAddEffect.SelectedIndex = 2;
+
+            }
+            catch (Exception ex)
+            {
+                OutputDebugString("[Claymore][Customize_Effect] Exception: " + ex.Message.ToString());
+            }
+        }
+
+        private void _IsVisibleChanged(Object sender, DependencyPropertyChangedEventArgs e)
+        {
+            try
+            {
+                //Show KeyPad
+                if ((bool)e.NewValue)
+                {
+                    for (int i = 0; i < 16; i++)
+                    {
+                        for (int j = 0; j < 8; j++)
+                        {
+                            ckKey[i, j].Visibility = Visibility.Hidden;
+                        }
+                    }
+
+                    int Layout = DeviceInfo.getInstance().getClaymoreLayout();
+                    imgClaymore100p.Visibility = Visibility.Hidden;
+                    imgClaymore100p_105.Visibility = Visibility.Hidden;
+                    //Displaying correct claymore image for the layout
+                    switch (Layout)
+                    {
+                        case (int)claymore_layout_id.Claymore_Layout_Black_EU_86:
+                            SetKeyCoordinates_Row1();
+                            SetKeyCoordinates_Row2();
+                            SetKeyCoordinates_Row3();
+                            SetKeyCoordinates_Row4();
+                            SetKeyCoordinates_Row5();
+                            SetKeyCoordinates_Row6();
+                            ShowKeyPad();
+                            imgClaymore100p.Visibility = Visibility.Visible;
+                            break;
+
+                        case (int)claymore_layout_id.Claymore_Layout_Black_104:
+                            SetKeyCoordinates_Row1_105();
+                            SetKeyCoordinates_Row2_105();
+                            SetKeyCoordinates_Row3_105();
+                            SetKeyCoordinates_Row4_105();
+                            SetKeyCoordinates_Row5_105();
+                            SetKeyCoordinates_Row6_105();
+                            ShowKeyPad_105();
+                            imgClaymore100p_105.Visibility = Visibility.Visible;
+                            break;
+
+                        case (int)claymore_layout_id.none:
+                            SetKeyCoordinates_Row1();
+                            SetKeyCoordinates_Row2();
+                            SetKeyCoordinates_Row3();
+                            SetKeyCoordinates_Row4();
+                            SetKeyCoordinates_Row5();
+                            SetKeyCoordinates_Row6();
+                            ShowKeyPad();
+                            imgClaymore100p.Visibility = Visibility.Visible;
+                            break;
+                        default:
+                            SetKeyCoordinates_Row1();
+                            SetKeyCoordinates_Row2();
+                            SetKeyCoordinates_Row3();
+                            SetKeyCoordinates_Row4();
+                            SetKeyCoordinates_Row5();
+                            SetKeyCoordinates_Row6();
+                            ShowKeyPad();
+                            imgClaymore100p.Visibility = Visibility.Visible;
+                            break;
+                    }
+
+                    SendDataToAgent.getInstance().SendCopyData(NotificationMessageId.CS_CUSTOM_EFFECT_SHOW, "1");
                 }
-                else if (tempstring == "4") {
-                    lvAddEffect.SelectedIndex = 3;
-                }
-                else if (tempstring == "5") {
-                    lvAddEffect.SelectedIndex = 4;
-                }
-                else if (tempstring == "3") {
-                    lvAddEffect.SelectedIndex = 5;
-                }
-                else if (tempstring == "6") {
-                    lvAddEffect.SelectedIndex = 6;
-                }
-                else if (tempstring == "7") {
-                    lvAddEffect.SelectedIndex = 7;
+
+                else
+                {
+                    int itemCount = lvEffect.Items.Count;
+                    for (int i = 0; i < itemCount; i++)
+                    {
+                        clearLvitems();
+                    }
+                    m_bckAllflag = false;
+                    m_bckWASDflag = false;
+                    m_bckQWERflag = false;
+                    m_bckNumbersflag = false;
+                    m_bckFnKeysflag = false;
+                    m_bckArrowKeysflag = false;
+
+                    SendDataToAgent.getInstance().SendCopyData(NotificationMessageId.CS_CUSTOM_EFFECT_SHOW, "0");
                 }
             }
-            lvEffect.SelectedIndex = -1;
-            for (var l = 0; l < COL; l++) {
-                for (var m = 0; m < 8; m++) {
-                    i = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strEffect);
-                    j = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strIscheck);
-                    if (i == 0) {
-                        load_i = l;
-                        load_j = m;
-                        m_bLoadStatic = true;
-                        if ((staticGroup != Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Static)) || ((l == 0) && (m == 0) && (staticGroup != 0))) {
-                            staticGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Static);
-                            index = staticGroup - 1;
-                            lvEffect.SelectedIndex = index;
-                        }
-                        else {
-                            lvEffect.SelectedIndex = index;
-                        }
-                        if (j == 1) {
-                            ckKey[l, m].IsChecked = true;
-                        }
-                        m_bLoadStatic = false;
-                        ucColorR_Static.bDoNotTriggerTextChange = true;
-                        ucColorG_Static.bDoNotTriggerTextChange = true;
-                        ucColorB_Static.bDoNotTriggerTextChange = true;
-                        ucColorR_Static.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorR));
-                        ucColorG_Static.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorG));
-                        ucColorB_Static.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorB));
-                        ucColorR_Static.bDoNotTriggerTextChange = false;
-                        ucColorG_Static.bDoNotTriggerTextChange = false;
-                        ucColorB_Static.bDoNotTriggerTextChange = false;
-                    }
-                    else if (i == 999) {
-                        m_bLoadStatic = false;
-                    }
-                    if (i == 1) {
-                        load_i = l;
-                        load_j = m;
-                        iSpeed_Breath = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
-                        m_bLoadBreathing = true;
-                        if (m_bLoadBreathing) {
-                            breathGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Breath);
-                        }
-                        if (j == 1) {
-                            lvEffect.SelectedIndex = breathGroup;
-                            m_bLoadBreathing = false;
-                            ckKey[l, m].IsChecked = true;
-                        }
-                        ucColorR_Breathing.bDoNotTriggerTextChange = true;
-                        ucColorG_Breathing.bDoNotTriggerTextChange = true;
-                        ucColorB_Breathing.bDoNotTriggerTextChange = true;
-                        ucColorR_Breathing.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorR));
-                        ucColorG_Breathing.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorG));
-                        ucColorB_Breathing.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorB));
-                        ucColorR_Breathing.bDoNotTriggerTextChange = false;
-                        ucColorG_Breathing.bDoNotTriggerTextChange = false;
-                        ucColorB_Breathing.bDoNotTriggerTextChange = false;
-                    }
-                    if (i == 2) {
-                        load_i = l;
-                        load_j = m;
-                        iSpeed_ColorCycle = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
-                        m_bLoadColorCycle = true;
-                        if (m_bLoadColorCycle) {
-                            colorCycleGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Colorcycle);
-                        }
-                        if (j == 1) {
-                            lvEffect.SelectedIndex = colorCycleGroup;
-                            m_bLoadColorCycle = false;
-                            ckKey[l, m].IsChecked = true;
-                        }
-                    }
-                    if (i == 4) {
-                        iColorPattern = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Partern);
-                        iDirection = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strDirection);
-                        iSpeed_Wave = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
-                        iIniColorPatternIndex = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Partern_Index);
-                        load_i = l;
-                        load_j = m;
-                        m_bLoadWave = true;
-                        if (m_bLoadWave) {
-                            waveGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Wave);
-                        }
-                        if (j == 1) {
-                            if (iColorPattern == 1) {
-                                iColorPattern = -1;
-                                m_bLoadWave_Pattern = true;
-                                m_bLoadWave = false;
-                            }
-                            else if (iColorPattern == 0) {
-                                m_bLoadWave_Pattern = false;
-                                m_bLoadWave = true;
-                            }
-                            lvEffect.SelectedIndex = waveGroup;
-                            m_bLoadWave = false;
-                            m_bLoadWave_Pattern = false;
-                            ckKey[l, m].IsChecked = true;
-                        }
-                    }
-                    if (i == 5) {
-                        load_i = l;
-                        load_j = m;
-                        iSpeed_Ripple = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
-                        iRandom = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Random);
-                        m_bLoadRipple = true;
-                        if (m_bLoadRipple) {
-                            rippleGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Ripple);
-                        }
-                        if (iRandom == 1) {
-                            m_bLoadRipple = false;
-                            m_bLoadRipple_Random = true;
-                            rbRandom_Ripple.IsChecked = true;
-                            rbColor_Ripple.IsChecked = false;
-                        }
-                        else if (iRandom == 0) {
-                            m_bLoadRipple = true;
-                            m_bLoadRipple_Random = false;
-                            rbColor_Ripple.IsChecked = true;
-                            rbRandom_Ripple.IsChecked = false;
-                        }
-                        if (j == 1) {
-                            lvEffect.SelectedIndex = rippleGroup;
-                            m_bLoadRipple_Random = false;
-                            m_bLoadRipple = false;
-                            ckKey[l, m].IsChecked = true;
-                        }
-                        ucColorR_Ripple.bDoNotTriggerTextChange = true;
-                        ucColorG_Ripple.bDoNotTriggerTextChange = true;
-                        ucColorB_Ripple.bDoNotTriggerTextChange = true;
-                        ucColorR_Ripple.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorR));
-                        ucColorG_Ripple.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorG));
-                        ucColorB_Ripple.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorB));
-                        ucColorR_Ripple.bDoNotTriggerTextChange = false;
-                        ucColorG_Ripple.bDoNotTriggerTextChange = false;
-                        ucColorB_Ripple.bDoNotTriggerTextChange = false;
-                    }
-                    if (i == 3) {
-                        load_i = l;
-                        load_j = m;
-                        iSpeed_Reactive = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
-                        m_bLoadReactive = true;
-                        if (m_bLoadReactive) {
-                            reactiveGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Reactive);
-                        }
-                        if (j == 1) {
-                            lvEffect.SelectedIndex = reactiveGroup;
-                            m_bLoadReactive = false;
-                            ckKey[l, m].IsChecked = true;
-                        }
-                        ucColorR_Reactive.bDoNotTriggerTextChange = true;
-                        ucColorG_Reactive.bDoNotTriggerTextChange = true;
-                        ucColorB_Reactive.bDoNotTriggerTextChange = true;
-                        ucColorR_Reactive.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorR));
-                        ucColorG_Reactive.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorG));
-                        ucColorB_Reactive.setValue(Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColorB));
-                        ucColorR_Reactive.bDoNotTriggerTextChange = false;
-                        ucColorG_Reactive.bDoNotTriggerTextChange = false;
-                        ucColorB_Reactive.bDoNotTriggerTextChange = false;
-                    }
-                    if (i == 6) {
-                        load_i = l;
-                        load_j = m;
-                        iSpeed_Starrynight = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
-                        iStarryswitch_Sky = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Sky_ON_OFF);
-                        iRandom = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Random);
-                        m_bStarryNightChangeFlag = true;
-                        m_bLoadStarrynight = true;
-                        if (m_bLoadStarrynight) {
-                            starrynightGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Starrynight);
-                        }
-                        iColorStarrySky[0] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Sky_ColorR);
-                        iColorStarrySky[1] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Sky_ColorG);
-                        iColorStarrySky[2] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Sky_ColorB);
-                        iColorStarryStar[0] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Star_ColorR);
-                        iColorStarryStar[1] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Star_ColorG);
-                        iColorStarryStar[2] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Star_ColorB);
-                        if (j == 1) {
-                            if (iStarryswitch_Sky == 0) {
-                                m_bLoadStarry_Sky = true;
-                            }
-                            else if (iStarryswitch_Sky == 1) {
-                                m_bLoadStarry_Sky = false;
-                            }
-                            if (iRandom == 0) {
-                                m_bLoadStarry_Star = true;
-                            }
-                            else if (iRandom == 1) {
-                                m_bLoadStarry_Star = false;
-                            }
-                            lvEffect.SelectedIndex = starrynightGroup;
-                            m_bLoadStarry_Sky = false;
-                            m_bLoadStarry_Star = false;
-                            m_bLoadStarrynight = false;
-                            ckKey[l, m].IsChecked = true;
-                        }
-                    }
-                    if (i == 7) {
-                        load_i = l;
-                        load_j = m;
-                        iSpeed_Quicksand = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
-                        iRandom = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Random);
-                        m_bQuickSandChangeFlag = true;
-                        m_bLoadQuicksand = true;
-                        if (m_bLoadQuicksand) {
-                            quicksandGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Quicksand);
-                        }
-                        m_bLoadQuicksand_colorRow = true;
-                        iColorSandRow1[0] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow1_ColorR);
-                        iColorSandRow1[1] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow1_ColorG);
-                        iColorSandRow1[2] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow1_ColorB);
-                        iColorSandRow2[0] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow2_ColorR);
-                        iColorSandRow2[1] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow2_ColorG);
-                        iColorSandRow2[2] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow2_ColorB);
-                        iColorSandRow3[0] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow3_ColorR);
-                        iColorSandRow3[1] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow3_ColorG);
-                        iColorSandRow3[2] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow3_ColorB);
-                        iColorSandRow4[0] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow4_ColorR);
-                        iColorSandRow4[1] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow4_ColorG);
-                        iColorSandRow4[2] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow4_ColorB);
-                        iColorSandRow5[0] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow5_ColorR);
-                        iColorSandRow5[1] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow5_ColorG);
-                        iColorSandRow5[2] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow5_ColorB);
-                        iColorSandRow6[0] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow6_ColorR);
-                        iColorSandRow6[1] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow6_ColorG);
-                        iColorSandRow6[2] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow6_ColorB);
-                        if (j == 1) {
-                            lvEffect.SelectedIndex = quicksandGroup;
-                            m_bLoadQuicksand_colorRow = false;
-                            m_bLoadQuicksand = false;
-                            ckKey[l, m].IsChecked = true;
-                        }
-                        if (iRandom == 0) {
-                            m_settings[quicksandGroup].bRandom = false;
-                            m_bLoadQuicksand_colorRow = true;
-                        }
-                        else if (iRandom == 1) {
-                            m_settings[quicksandGroup].bRandom = true;
-                            m_bLoadQuicksand_colorRow = false;
-                        }
-                        if (iRandom == 0) {
-                            rbColor_Quicksand.IsChecked = true;
-                        }
-                        else if (iRandom == 1) {
-                            rbRandom_Quicksand.IsChecked = true;
-                        }
-                    }
-                }
+            catch (Exception ex)
+            {
+                OutputDebugString("[Claymore][Customize_Effect][_IsVisibleChanged] Exception: " + ex.Message.ToString());
+
             }
-            if (Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckWASD")) > 0) {
-                wasdGroup = Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckWASD"));
-                lvEffect.SelectedIndex = wasdGroup - 1;
-                ckWASD.IsChecked =true;
+        }
+
+        public static Customize_Effect getInstance()
+        {
+            if (m_instance == null)
+            {
+                m_instance = new Customize_Effect();
             }
-            if (Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckQWER")) > 0) {
-                qwerGroup = Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckQWER"));
-                lvEffect.SelectedIndex = qwerGroup - 1;
-                ckQWER.IsChecked = true;
-            }
-            if (Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckNumbers")) > 0) {
-                numbersGroup = Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckNumbers"));
-                lvEffect.SelectedIndex = numbersGroup - 1;
-                ckNumbers.IsChecked = true;
-            }
-            if (Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckFnKeys")) > 0) {
-                fnKeysGroup = Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckFnKeys"));
-                lvEffect.SelectedIndex = fnKeysGroup - 1;
-                ckFnKeys.IsChecked =true;
-            }
-            if (Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckArrowKeys")) > 0) {
-                arrowKeysGroup = Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckArrowKeys"));
-                lvEffect.SelectedIndex = arrowKeysGroup - 1;
-                ckArrowKeys.IsChecked = true;
-            }
-            if (Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckAll")) > 0) {
-                allGroup = Convert.ToInt32(IniHelper.getInstance().getCEProfile("GamingPresets", "ckAll"));
-                lvEffect.SelectedIndex = allGroup - 1;
-                ckAll.IsChecked = true;
-            }
+            return m_instance;
+        }
+
+        void MakeNumUpDown_Static()
+        {
+            ucColorR_Static.setColorName("R");
+            ucColorG_Static.setColorName("G");
+            ucColorB_Static.setColorName("B");
+
+            ucColorR_Static.btnUp.Click += new RoutedEventHandler(OnClick_Static);
+            ucColorR_Static.btnDown.Click += new RoutedEventHandler(OnClick_Static);
+            ucColorG_Static.btnUp.Click += new RoutedEventHandler(OnClick_Static);
+            ucColorG_Static.btnDown.Click += new RoutedEventHandler(OnClick_Static);
+            ucColorB_Static.btnUp.Click += new RoutedEventHandler(OnClick_Static);
+            ucColorB_Static.btnDown.Click += new RoutedEventHandler(OnClick_Static);
+
+            ucColorR_Static.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Static);
+            ucColorG_Static.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Static);
+            ucColorB_Static.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Static);
+        }
+
+        void MakeNumUpDown_Breathing()
+        {
+            // Color
+            ucColorR_Breathing.setColorName("R");
+            ucColorG_Breathing.setColorName("G");
+            ucColorB_Breathing.setColorName("B");
+
+            ucColorR_Breathing.btnUp.Click += new RoutedEventHandler(OnClick_Breathing);
+            ucColorR_Breathing.btnDown.Click += new RoutedEventHandler(OnClick_Breathing);
+            ucColorG_Breathing.btnUp.Click += new RoutedEventHandler(OnClick_Breathing);
+            ucColorG_Breathing.btnDown.Click += new RoutedEventHandler(OnClick_Breathing);
+            ucColorB_Breathing.btnUp.Click += new RoutedEventHandler(OnClick_Breathing);
+            ucColorB_Breathing.btnDown.Click += new RoutedEventHandler(OnClick_Breathing);
+
+            ucColorR_Breathing.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Breathing);
+            ucColorG_Breathing.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Breathing);
+            ucColorB_Breathing.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Breathing);
+        }
+
+        void MakeNumUpDown_Wave()
+        {
+            // Color
+            ucColorR_Wave.setColorName("R");
+            ucColorG_Wave.setColorName("G");
+            ucColorB_Wave.setColorName("B");
+
+            ucColorR_Wave.btnUp.Click += new RoutedEventHandler(OnClick_Wave);
+            ucColorR_Wave.btnDown.Click += new RoutedEventHandler(OnClick_Wave);
+            ucColorG_Wave.btnUp.Click += new RoutedEventHandler(OnClick_Wave);
+            ucColorG_Wave.btnDown.Click += new RoutedEventHandler(OnClick_Wave);
+            ucColorB_Wave.btnUp.Click += new RoutedEventHandler(OnClick_Wave);
+            ucColorB_Wave.btnDown.Click += new RoutedEventHandler(OnClick_Wave);
+
+            ucColorR_Wave.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Wave);
+            ucColorG_Wave.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Wave);
+            ucColorB_Wave.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Wave);
+        }
+
+        void MakeNumUpDown_Ripple()
+        {
+            // Color
+            ucColorR_Ripple.setColorName("R");
+            ucColorG_Ripple.setColorName("G");
+            ucColorB_Ripple.setColorName("B");
+
+            ucColorR_Ripple.btnUp.Click += new RoutedEventHandler(OnClick_Ripple);
+            ucColorR_Ripple.btnDown.Click += new RoutedEventHandler(OnClick_Ripple);
+            ucColorG_Ripple.btnUp.Click += new RoutedEventHandler(OnClick_Ripple);
+            ucColorG_Ripple.btnDown.Click += new RoutedEventHandler(OnClick_Ripple);
+            ucColorB_Ripple.btnUp.Click += new RoutedEventHandler(OnClick_Ripple);
+            ucColorB_Ripple.btnDown.Click += new RoutedEventHandler(OnClick_Ripple);
+
+            ucColorR_Ripple.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Ripple);
+            ucColorG_Ripple.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Ripple);
+            ucColorB_Ripple.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Ripple);
+        }
+
+        private void MakeNumUpDown_Reactive()
+        {
+            // Color
+            ucColorR_Reactive.setColorName("R");
+            ucColorG_Reactive.setColorName("G");
+            ucColorB_Reactive.setColorName("B");
+
+            ucColorR_Reactive.btnUp.Click += new RoutedEventHandler(OnClick_Reactive);
+            ucColorR_Reactive.btnDown.Click += new RoutedEventHandler(OnClick_Reactive);
+            ucColorG_Reactive.btnUp.Click += new RoutedEventHandler(OnClick_Reactive);
+            ucColorG_Reactive.btnDown.Click += new RoutedEventHandler(OnClick_Reactive);
+            ucColorB_Reactive.btnUp.Click += new RoutedEventHandler(OnClick_Reactive);
+            ucColorB_Reactive.btnDown.Click += new RoutedEventHandler(OnClick_Reactive);
+
+            ucColorR_Reactive.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Reactive);
+            ucColorG_Reactive.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Reactive);
+            ucColorB_Reactive.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Reactive);
+        }
+
+        private void MakeNumUpDown_StarryNight()
+        {
+            // Color
+            ucColorR_StarryNight.setColorName("R");
+            ucColorG_StarryNight.setColorName("G");
+            ucColorB_StarryNight.setColorName("B");
+
+            ucColorR_StarryNight.btnUp.Click += new RoutedEventHandler(OnClick_StarryNight);
+            ucColorR_StarryNight.btnDown.Click += new RoutedEventHandler(OnClick_StarryNight);
+            ucColorG_StarryNight.btnUp.Click += new RoutedEventHandler(OnClick_StarryNight);
+            ucColorG_StarryNight.btnDown.Click += new RoutedEventHandler(OnClick_StarryNight);
+            ucColorB_StarryNight.btnUp.Click += new RoutedEventHandler(OnClick_StarryNight);
+            ucColorB_StarryNight.btnDown.Click += new RoutedEventHandler(OnClick_StarryNight);
+
+            ucColorR_StarryNight.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_StarryNight);
+            ucColorG_StarryNight.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_StarryNight);
+            ucColorB_StarryNight.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_StarryNight);
+        }
+
+        private void MakeNumUpDown_Quicksand()
+        {
+            // Color
+            ucColorR_Quicksand.setColorName("R");
+            ucColorG_Quicksand.setColorName("G");
+            ucColorB_Quicksand.setColorName("B");
+
+            ucColorR_Quicksand.btnUp.Click += new RoutedEventHandler(OnClick_Quicksand);
+            ucColorR_Quicksand.btnDown.Click += new RoutedEventHandler(OnClick_Quicksand);
+            ucColorG_Quicksand.btnUp.Click += new RoutedEventHandler(OnClick_Quicksand);
+            ucColorG_Quicksand.btnDown.Click += new RoutedEventHandler(OnClick_Quicksand);
+            ucColorB_Quicksand.btnUp.Click += new RoutedEventHandler(OnClick_Quicksand);
+            ucColorB_Quicksand.btnDown.Click += new RoutedEventHandler(OnClick_Quicksand);
+
+            ucColorR_Quicksand.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Quicksand);
+            ucColorG_Quicksand.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Quicksand);
+            ucColorB_Quicksand.tbColor.TextChanged += new TextChangedEventHandler(OnTextChanged_Quicksand);
         }
     }
 }
