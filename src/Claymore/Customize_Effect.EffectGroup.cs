@@ -136,12 +136,12 @@ namespace Claymore
                     }
                     else if (rbSpeed_Fast_Breathing.IsChecked == true)
                     {
-                        m_protocolInfo.groupMap.effectModeData[this.lvEffect.SelectedIndex].byteSpeed = 5;
+                        m_protocolInfo.groupMap.effectModeData[this.lvEffect.SelectedIndex].byteSpeed = BREATH_FAST;
                     }
                 }
                 else if (this.lvEffect.SelectedValue.ToString().Equals(Claymore.MultiLang.getInstance().getLanguageString(MainPage.getInstance().m_iLanguageCode, "Color Cycle")))
                 {
-                    m_protocolInfo.groupMap.effectModeData[this.lvEffect.SelectedIndex].byteLightness = RIPPLE_SLOW;
+                    m_protocolInfo.groupMap.effectModeData[this.lvEffect.SelectedIndex].byteLightness = 128;
                     m_protocolInfo.groupMap.effectModeData[lvEffect.SelectedIndex].byteSelectedEffect = Convert.ToByte(2);
 
                     if (rbSpeed_Slow_ColorCycle.IsChecked == true)

@@ -75,7 +75,7 @@ namespace Claymore
 
         private void ShowKeyPad()
         {
-            int row5 = RIPPLE_SLOW;
+            int row5 = 128;
 
             Canvas.SetLeft(ckKey[12, 4], 814);
             Canvas.SetTop(ckKey[12, 4], row5);
@@ -167,7 +167,7 @@ namespace Claymore
 
         private void HideKeyPad()
         {
-            int row5 = RIPPLE_SLOW;
+            int row5 = 128;
 
             Canvas.SetLeft(ckKey[12, 4], 814);
             Canvas.SetTop(ckKey[12, 4], row5);
@@ -351,7 +351,7 @@ namespace Claymore
 
         private void HideKeyPad_105()
         {
-            int row5 = RIPPLE_SLOW;
+            int row5 = 128;
 
             Canvas.SetLeft(ckKey[12, 4], 814);
             Canvas.SetTop(ckKey[12, 4], row5);

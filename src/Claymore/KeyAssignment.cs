@@ -1,17 +1,14 @@
-using System.Runtime.CompilerServices;
-
 namespace Claymore
 {
 	public class KeyAssignment
 	{
 		public static KeyAssignment getInstance()
 		{
-			KeyAssignment result;
-			if ((result = KeyAssignment.m_instance) == null)
+			if (m_instance == null)
 			{
-				result = (KeyAssignment.m_instance = new KeyAssignment());
+				m_instance = new KeyAssignment();
 			}
-			return result;
+			return m_instance;
 		}
 
 		private const int COL = 16;
@@ -20,34 +17,34 @@ namespace Claymore
 
 		private static KeyAssignment m_instance;
 
-		public int[,] iDefault = new int[16, 8];
+		public int[,] iDefault = new int[COL, ROW];
 
-		public string[,] strKbFunc = new string[16, 8];
+		public string[,] strKbFunc = new string[COL, ROW];
 
-		public int[,] iKbFuncKeyCode = new int[16, 8];
+		public int[,] iKbFuncKeyCode = new int[COL, ROW];
 
-		public int[,] iMsFunc = new int[16, 8];
+		public int[,] iMsFunc = new int[COL, ROW];
 
-		public int[,] iMsFuncKeyCode = new int[16, 8];
+		public int[,] iMsFuncKeyCode = new int[COL, ROW];
 
-		public int[,] iAssignedMacro = new int[16, 8];
+		public int[,] iAssignedMacro = new int[COL, ROW];
 
-		public string[,] strAssignedMacroName = new string[16, 8];
+		public string[,] strAssignedMacroName = new string[COL, ROW];
 
-		public int[,] iLaunch = new int[16, 8];
+		public int[,] iLaunch = new int[COL, ROW];
 
-		public string[,] strLaunchProgram = new string[16, 8];
+		public string[,] strLaunchProgram = new string[COL, ROW];
 
-		public string[,] strLaunchWebsite = new string[16, 8];
+		public string[,] strLaunchWebsite = new string[COL, ROW];
 
-		public int[,] iMultimedia = new int[16, 8];
+		public int[,] iMultimedia = new int[COL, ROW];
 
-		public int[,] iMultimediaKeyCode = new int[16, 8];
+		public int[,] iMultimediaKeyCode = new int[COL, ROW];
 
-		public int[,] iWindowsShortcuts = new int[16, 8];
+		public int[,] iWindowsShortcuts = new int[COL, ROW];
 
-		public int[,] iDisable = new int[16, 8];
+		public int[,] iDisable = new int[COL, ROW];
 
-		public int[,] iSelectedMode = new int[16, 8];
+		public int[,] iSelectedMode = new int[COL, ROW];
 	}
 }

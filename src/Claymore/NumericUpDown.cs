@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using System.CodeDom.Compiler;
 
 namespace Claymore
 {
@@ -18,14 +17,14 @@ namespace Claymore
             InitializeComponent();
         }
 
-        public void setColorName(string iColorName)
+        public void setColorName(string strColorName)
         {
-            tbColorName.Text = iColorName;
+            tbColorName.Text = strColorName;
         }
 
         public void setValue(int iValue)
         {
-            if (iValue <= 0) { tbColor.Text = (0x0).ToString(); return; };
+            if (iValue <= MIN) { tbColor.Text = MIN.ToString(); return; };
             if (iValue >= MAX) { tbColor.Text = MAX.ToString(); return; };
 
             // otherwise
@@ -38,15 +37,15 @@ namespace Claymore
             if (!int.TryParse(tbColor.Text, out iParsed))
             {
                 tbColor.ScrollToEnd();
-                setValue((0x0));  //also sets tb.Text
-                return 0;
+                setValue(MIN);  //also sets tb.Text
+                return MIN;
             }
 
             // Check its 0 -> 255
             tbColor.ScrollToEnd();
             setValue(iParsed);
 
-            if (Convert.ToInt32(tbColor.Text) <= 0) { tbColor.ScrollToEnd(); setValue(0x0); return 0; };
+            if (Convert.ToInt32(tbColor.Text) <= MIN) { tbColor.ScrollToEnd(); setValue(MIN); return MIN; };
             if (Convert.ToInt32(tbColor.Text) >= MAX) { tbColor.ScrollToEnd(); setValue(MAX); return MAX; };
 
             return Convert.ToInt32(tbColor.Text);
@@ -64,7 +63,7 @@ namespace Claymore
 
             else
             {
-                if (Convert.ToInt32(tbColor.Text) <= 0) { return; };
+                if (Convert.ToInt32(tbColor.Text) <= MIN) { return; };
                 tbColor.Text = (Convert.ToInt32(tbColor.Text) - 1).ToString();
             }
         }
@@ -74,11 +73,11 @@ namespace Claymore
             getValue();
 
             // up first
-            if ((Button)sender == btnUp) { tbColor.Text = (Convert.ToInt32(tbColor.Text) + 1).ToString(); }
-            else if ((Button)sender == btnDown) { tbColor.Text = (Convert.ToInt32(tbColor.Text) - 1).ToString(); }
+            if (sender == btnUp) { tbColor.Text = (Convert.ToInt32(tbColor.Text) + 1).ToString(); }
+            else if (sender == btnDown) { tbColor.Text = (Convert.ToInt32(tbColor.Text) - 1).ToString(); }
 
             // ensure its within range
-            if (Convert.ToInt32(tbColor.Text) <= 0) { tbColor.Text = (0x0).ToString(); }
+            if (Convert.ToInt32(tbColor.Text) <= MIN) { tbColor.Text = MIN.ToString(); }
             if (Convert.ToInt32(tbColor.Text) >= MAX) { tbColor.Text = MAX.ToString(); }
         }
     }

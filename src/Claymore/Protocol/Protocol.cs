@@ -1135,7 +1135,7 @@ namespace Claymore
             if (iType == 0x2C)
             {
                 ProtocolInfo kbInfoTemp = new ProtocolInfo();
-                getWritableData(0x28, out kbInfoTemp);
+                getWritableData(ProtocolDefine.WRITABLE_DATA_EFFECT_CHOOSE, out kbInfoTemp);
                 if (kbInfoTemp == null)
                 {
                     kbInfo = null;
