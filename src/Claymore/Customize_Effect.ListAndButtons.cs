@@ -67,12 +67,12 @@ namespace Claymore
                     {
                         rbSkyColor_StarryNight.IsChecked = true;
                         Rectangle rect = rbSkyColor_StarryNight.Template.FindName("Rect", rbSkyColor_StarryNight) as Rectangle;
-                        rect.Fill = (Brush)new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iBackground[0]),
+                        rect.Fill = new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iBackground[0]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iBackground[1]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iBackground[2])));
 
                         rect = rbStarColor_StarryNight.Template.FindName("Rect", rbStarColor_StarryNight) as Rectangle;
-                        rect.Fill = (Brush)new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColor[0]),
+                        rect.Fill = new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColor[0]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColor[1]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColor[2])));
                     }
@@ -81,32 +81,32 @@ namespace Claymore
                     {
                         rbColorRow1_Quicksand.IsChecked = true;
                         Rectangle rect = rbColorRow1_Quicksand.Template.FindName("Rect", rbColorRow1_Quicksand) as Rectangle;
-                        rect.Fill = (Brush)new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow1[0]),
+                        rect.Fill = new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow1[0]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow1[1]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow1[2])));
 
                         rect = rbColorRow2_Quicksand.Template.FindName("Rect", rbColorRow2_Quicksand) as Rectangle;
-                        rect.Fill = (Brush)new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow2[0]),
+                        rect.Fill = new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow2[0]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow2[1]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow2[2])));
 
                         rect = rbColorRow3_Quicksand.Template.FindName("Rect", rbColorRow3_Quicksand) as Rectangle;
-                        rect.Fill = (Brush)new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow3[0]),
+                        rect.Fill = new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow3[0]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow3[1]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow3[2])));
 
                         rect = rbColorRow4_Quicksand.Template.FindName("Rect", rbColorRow4_Quicksand) as Rectangle;
-                        rect.Fill = (Brush)new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow4[0]),
+                        rect.Fill = new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow4[0]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow4[1]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow4[2])));
 
                         rect = rbColorRow5_Quicksand.Template.FindName("Rect", rbColorRow5_Quicksand) as Rectangle;
-                        rect.Fill = (Brush)new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow5[0]),
+                        rect.Fill = new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow5[0]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow5[1]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow5[2])));
 
                         rect = rbColorRow6_Quicksand.Template.FindName("Rect", rbColorRow6_Quicksand) as Rectangle;
-                        rect.Fill = (Brush)new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow6[0]),
+                        rect.Fill = new SolidColorBrush(Color.FromRgb(Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow6[0]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow6[1]),
                                                                              Convert.ToByte(m_settings[lvEffect.SelectedIndex].iColorRow6[2])));
                     }
@@ -500,23 +500,23 @@ namespace Claymore
                     btnBack.IsEnabled = false;
                     btnSave.IsEnabled = false;
 
-                    int g_iLvCount = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Group Listview Count"));
+                    int iLvCount = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Group Listview Count"));
 
-                    if (lvEffect.Items.Count > g_iLvCount)
+                    if (lvEffect.Items.Count > iLvCount)
                     {
-                        for (int i = g_iLvCount; i < lvEffect.Items.Count; i++)
+                        for (int i = iLvCount; i < lvEffect.Items.Count; i++)
                         {
                             lvEffect.SelectedIndex = i;
                             m_protocolInfo = SetEffectGroupParameters();
 
-                            inifunction(ProtocolDefine.iProfile, ProtocolDefine.iEffect, i);
+                            SetGroupEffectColor(ProtocolDefine.iProfile, ProtocolDefine.iEffect, i);
                         }
                     }
                     else
                     {
                         m_protocolInfo = SetEffectGroupParameters();
 
-                        inifunction(ProtocolDefine.iProfile, ProtocolDefine.iEffect, lvEffect.SelectedIndex);
+                        SetGroupEffectColor(ProtocolDefine.iProfile, ProtocolDefine.iEffect, lvEffect.SelectedIndex);
                     }
 
                     iSameIndex = lvEffect.SelectedIndex;

@@ -212,7 +212,7 @@ namespace Claymore
             }
         }
 
-        private int m_Effect()
+        private int getSelectedEffect()
         {
             string strStatic = MultiLang.getInstance().getLanguageString(MainPage.getInstance().m_iLanguageCode, "Static");
             string strBreath = MultiLang.getInstance().getLanguageString(MainPage.getInstance().m_iLanguageCode, "Breathing");

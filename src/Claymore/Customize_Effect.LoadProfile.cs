@@ -6,8 +6,8 @@ namespace Claymore {
         public void LoadProfile() {
             m_customEffectInfo = XmlHelper.getInstance().ReadCustomEffectProfile(MainPage.getInstance().iProfileIndex);
             var index = 0;
-            var i = 0;
-            var j = 0;
+            var iEffect = 0;
+            var iCheck = 0;
             int numbersGroup;
             int qwerGroup;
             int fnKeysGroup;
@@ -21,7 +21,7 @@ namespace Claymore {
             var reactiveGroup = 0;
             var starrynightGroup = 0;
             var quicksandGroup = 0;
-            var tempstring = null as string;
+            string tempstring = null;
             var count = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Group Listview Count"));
             var staticGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[0].strGroup_Static);
             for (var k = 0; k < count; k++) {
@@ -54,9 +54,9 @@ namespace Claymore {
             lvEffect.SelectedIndex = -1;
             for (var l = 0; l < COL; l++) {
                 for (var m = 0; m < 8; m++) {
-                    i = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strEffect);
-                    j = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strIscheck);
-                    if (i == 0) {
+                    iEffect = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strEffect);
+                    iCheck = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strIscheck);
+                    if (iEffect == 0) {
                         load_i = l;
                         load_j = m;
                         m_bLoadStatic = true;
@@ -68,7 +68,7 @@ namespace Claymore {
                         else {
                             lvEffect.SelectedIndex = index;
                         }
-                        if (j == 1) {
+                        if (iCheck == 1) {
                             ckKey[l, m].IsChecked = true;
                         }
                         m_bLoadStatic = false;
@@ -82,10 +82,10 @@ namespace Claymore {
                         ucColorG_Static.bDoNotTriggerTextChange = false;
                         ucColorB_Static.bDoNotTriggerTextChange = false;
                     }
-                    else if (i == 999) {
+                    else if (iEffect == 999) {
                         m_bLoadStatic = false;
                     }
-                    if (i == 1) {
+                    if (iEffect == 1) {
                         load_i = l;
                         load_j = m;
                         iSpeed_Breath = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
@@ -93,7 +93,7 @@ namespace Claymore {
                         if (m_bLoadBreathing) {
                             breathGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Breath);
                         }
-                        if (j == 1) {
+                        if (iCheck == 1) {
                             lvEffect.SelectedIndex = breathGroup;
                             m_bLoadBreathing = false;
                             ckKey[l, m].IsChecked = true;
@@ -108,7 +108,7 @@ namespace Claymore {
                         ucColorG_Breathing.bDoNotTriggerTextChange = false;
                         ucColorB_Breathing.bDoNotTriggerTextChange = false;
                     }
-                    if (i == 2) {
+                    if (iEffect == 2) {
                         load_i = l;
                         load_j = m;
                         iSpeed_ColorCycle = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
@@ -116,13 +116,13 @@ namespace Claymore {
                         if (m_bLoadColorCycle) {
                             colorCycleGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Colorcycle);
                         }
-                        if (j == 1) {
+                        if (iCheck == 1) {
                             lvEffect.SelectedIndex = colorCycleGroup;
                             m_bLoadColorCycle = false;
                             ckKey[l, m].IsChecked = true;
                         }
                     }
-                    if (i == 4) {
+                    if (iEffect == 4) {
                         iColorPattern = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Partern);
                         iDirection = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strDirection);
                         iSpeed_Wave = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
@@ -133,7 +133,7 @@ namespace Claymore {
                         if (m_bLoadWave) {
                             waveGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Wave);
                         }
-                        if (j == 1) {
+                        if (iCheck == 1) {
                             if (iColorPattern == 1) {
                                 iColorPattern = -1;
                                 m_bLoadWave_Pattern = true;
@@ -149,7 +149,7 @@ namespace Claymore {
                             ckKey[l, m].IsChecked = true;
                         }
                     }
-                    if (i == 5) {
+                    if (iEffect == 5) {
                         load_i = l;
                         load_j = m;
                         iSpeed_Ripple = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
@@ -170,7 +170,7 @@ namespace Claymore {
                             rbColor_Ripple.IsChecked = true;
                             rbRandom_Ripple.IsChecked = false;
                         }
-                        if (j == 1) {
+                        if (iCheck == 1) {
                             lvEffect.SelectedIndex = rippleGroup;
                             m_bLoadRipple_Random = false;
                             m_bLoadRipple = false;
@@ -186,7 +186,7 @@ namespace Claymore {
                         ucColorG_Ripple.bDoNotTriggerTextChange = false;
                         ucColorB_Ripple.bDoNotTriggerTextChange = false;
                     }
-                    if (i == 3) {
+                    if (iEffect == 3) {
                         load_i = l;
                         load_j = m;
                         iSpeed_Reactive = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
@@ -194,7 +194,7 @@ namespace Claymore {
                         if (m_bLoadReactive) {
                             reactiveGroup = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strGroup_Reactive);
                         }
-                        if (j == 1) {
+                        if (iCheck == 1) {
                             lvEffect.SelectedIndex = reactiveGroup;
                             m_bLoadReactive = false;
                             ckKey[l, m].IsChecked = true;
@@ -209,7 +209,7 @@ namespace Claymore {
                         ucColorG_Reactive.bDoNotTriggerTextChange = false;
                         ucColorB_Reactive.bDoNotTriggerTextChange = false;
                     }
-                    if (i == 6) {
+                    if (iEffect == 6) {
                         load_i = l;
                         load_j = m;
                         iSpeed_Starrynight = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
@@ -226,7 +226,7 @@ namespace Claymore {
                         iColorStarryStar[0] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Star_ColorR);
                         iColorStarryStar[1] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Star_ColorG);
                         iColorStarryStar[2] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_Star_ColorB);
-                        if (j == 1) {
+                        if (iCheck == 1) {
                             if (iStarryswitch_Sky == 0) {
                                 m_bLoadStarry_Sky = true;
                             }
@@ -246,7 +246,7 @@ namespace Claymore {
                             ckKey[l, m].IsChecked = true;
                         }
                     }
-                    if (i == 7) {
+                    if (iEffect == 7) {
                         load_i = l;
                         load_j = m;
                         iSpeed_Quicksand = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strSpeed);
@@ -275,7 +275,7 @@ namespace Claymore {
                         iColorSandRow6[0] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow6_ColorR);
                         iColorSandRow6[1] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow6_ColorG);
                         iColorSandRow6[2] = Convert.ToInt32(m_customEffectInfo.customEffectSettings[(8 * l) + m].strColor_sandrow6_ColorB);
-                        if (j == 1) {
+                        if (iCheck == 1) {
                             lvEffect.SelectedIndex = quicksandGroup;
                             m_bLoadQuicksand_colorRow = false;
                             m_bLoadQuicksand = false;

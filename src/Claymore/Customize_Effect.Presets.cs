@@ -265,12 +265,12 @@ namespace Claymore
         {
             int iIndex = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Group Listview Count"));
             if (this.lvEffect.Items.Count == iIndex)
-                this.inifunction_ckKey(ProtocolDefine.iProfile, iSameIndex);
+                this.SaveKeys(ProtocolDefine.iProfile, iSameIndex);
             else
             {
                 while (this.lvEffect.Items.Count > iIndex)
                 {
-                    this.inifunction_ckKey(ProtocolDefine.iProfile, iIndex);
+                    this.SaveKeys(ProtocolDefine.iProfile, iIndex);
                     ++iIndex;
                 }
             }

@@ -13,7 +13,7 @@ namespace Claymore
             {
                 m_bSwitchRowColor = false;
                 System.Windows.Shapes.Rectangle rSelectedRow;
-                if(sender == rbColorRow1_Quicksand as System.Windows.Controls.RadioButton)
+                if(sender == rbColorRow1_Quicksand)
                 {
                     m_bSwitchRowColor = true;
                     if (rbColorRow1_Quicksand.IsChecked == true)
@@ -27,7 +27,7 @@ namespace Claymore
                         m_colorB[lvEffect.SelectedIndex].setValue(m_settings[lvEffect.SelectedIndex].iColorRow1[2]);
                     }
                 }
-                else if(sender == rbColorRow2_Quicksand as System.Windows.Controls.RadioButton)
+                else if(sender == rbColorRow2_Quicksand)
                 {
                     m_bSwitchRowColor = true;
                     if (rbColorRow2_Quicksand.IsChecked == true)
@@ -41,7 +41,7 @@ namespace Claymore
                         m_colorB[lvEffect.SelectedIndex].setValue(m_settings[lvEffect.SelectedIndex].iColorRow2[2]);
                     }
                 }
-                else if(sender == rbColorRow3_Quicksand as System.Windows.Controls.RadioButton)
+                else if(sender == rbColorRow3_Quicksand)
                 {
                     m_bSwitchRowColor = true;
                     if (rbColorRow3_Quicksand.IsChecked == true)
@@ -55,7 +55,7 @@ namespace Claymore
                         m_colorB[lvEffect.SelectedIndex].setValue(m_settings[lvEffect.SelectedIndex].iColorRow3[2]);
                     }
                 }
-                else if(sender == rbColorRow4_Quicksand as System.Windows.Controls.RadioButton)
+                else if(sender == rbColorRow4_Quicksand)
                 {
                     m_bSwitchRowColor = true;
                     if (rbColorRow4_Quicksand.IsChecked == true)
@@ -69,7 +69,7 @@ namespace Claymore
                         m_colorB[lvEffect.SelectedIndex].setValue(m_settings[lvEffect.SelectedIndex].iColorRow4[2]);
                     }
                 }
-                else if(sender == rbColorRow5_Quicksand as System.Windows.Controls.RadioButton)
+                else if(sender == rbColorRow5_Quicksand)
                 {
                     m_bSwitchRowColor = true;
                     if (rbColorRow5_Quicksand.IsChecked == true)
@@ -83,7 +83,7 @@ namespace Claymore
                         m_colorB[lvEffect.SelectedIndex].setValue(m_settings[lvEffect.SelectedIndex].iColorRow5[2]);
                     }
                 }
-                else if(sender == rbColorRow6_Quicksand as System.Windows.Controls.RadioButton)
+                else if(sender == rbColorRow6_Quicksand)
                 {
                     m_bSwitchRowColor = true;
                     if (this.rbColorRow6_Quicksand.IsChecked == true)
@@ -236,51 +236,51 @@ namespace Claymore
         }
 
         #region include
-        private void inifunction(int iProfile, int iEffect,int iCount)
+        private void SetGroupEffectColor(int iProfile, int iEffect,int iCount)
         {
-            if (this.m_Effect() == 176)
+            if (this.getSelectedEffect() == 176)
             {
                 iEffect = 176;
                 ProtocolDefine.iEffect = 176;
                 this.iEffect_Number[iCount] = ProtocolDefine.iEffect;
             }
-            else if (this.m_Effect() == 1)
+            else if (this.getSelectedEffect() == 1)
             {
                 iEffect = 1;
                 ProtocolDefine.iEffect = 1;
                 this.iEffect_Number[iCount] = ProtocolDefine.iEffect;
             }
-            else if (this.m_Effect() == 2)
+            else if (this.getSelectedEffect() == 2)
             {
                 iEffect = 2;
                 ProtocolDefine.iEffect = 2;
                 this.iEffect_Number[iCount] = ProtocolDefine.iEffect;
             }
-            else if (this.m_Effect() == 4)
+            else if (this.getSelectedEffect() == 4)
             {
                 iEffect = 4;
                 ProtocolDefine.iEffect = 4;
                 this.iEffect_Number[iCount] = ProtocolDefine.iEffect;
             }
-            else if (this.m_Effect() == 5)
+            else if (this.getSelectedEffect() == 5)
             {
                 iEffect = 5;
                 ProtocolDefine.iEffect = 5;
                 this.iEffect_Number[iCount] = ProtocolDefine.iEffect;
             }
-            else if (this.m_Effect() == 3)
+            else if (this.getSelectedEffect() == 3)
             {
                 iEffect = 3;
                 ProtocolDefine.iEffect = 3;
                 this.iEffect_Number[iCount] = ProtocolDefine.iEffect;
             }
-            else if (this.m_Effect() == 6)
+            else if (this.getSelectedEffect() == 6)
             {
                 iEffect = 6;
                 ProtocolDefine.iEffect = 6;
                 this.iEffect_Number[iCount] = ProtocolDefine.iEffect;
             }
-            else if (this.m_Effect() == 7)
+            else if (this.getSelectedEffect() == 7)
             {
                 iEffect = 7;
                 ProtocolDefine.iEffect = 7;

@@ -42,7 +42,7 @@ namespace Claymore
         /// with group iIndex's settings; the keys of the other groups keep theirs; a key no group ticks is
         /// cleared; the group list follows the editor.
         /// </summary>
-        private void inifunction_ckKey(int iProfile, int iIndex)
+        private void SaveKeys(int iProfile, int iIndex)
         {
             try
             {
@@ -123,7 +123,7 @@ namespace Claymore
             }
             catch (Exception ex)
             {
-                OutputDebugString("[Claymore][Customize_Effect][inifunction_ckKey] Exception: " + ex.Message.ToString());
+                OutputDebugString("[Claymore][Customize_Effect][SaveKeys] Exception: " + ex.Message.ToString());
             }
         }
 

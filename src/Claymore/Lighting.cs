@@ -170,16 +170,16 @@ namespace Claymore
                 if (Convert.ToBoolean(e.NewValue))
                 {
                     ProtocolInfo info = new ProtocolInfo();
-                    Protocol.getInstance().getConstantValue(99, out info);
+                    Protocol.getInstance().getConstantValue(ProtocolDefine.CONSTANT_VALUE_WORK_STATE, out info);
 
                     if (info.constantValue.workState.iProfileIndex == 0)
                         return;
 
-                    int _CustumizeEffect = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Customize Effect"));
+                    int iCustomizeEffect = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Customize Effect"));
 
-                    if (0 == _CustumizeEffect)
+                    if (0 == iCustomizeEffect)
                         LoadProfile();
-                    else if (1 == _CustumizeEffect)
+                    else if (1 == iCustomizeEffect)
                     {
 						m_bLoadProfile = true;
                         lvEffect.SelectedIndex = 9;
@@ -1116,7 +1116,7 @@ namespace Claymore
             IniHelper.getInstance().setProfile("Lighting", "Random", "0");
             IniHelper.getInstance().setProfile("Lighting", "Rainbow", "0");
 
-            int _CustumizeEffect = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Customize Effect")); 
+            int iCustomizeEffect = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Customize Effect")); 
 
             switch(MainPage.getInstance().iProfileIndex)
             {
@@ -1210,7 +1210,7 @@ namespace Claymore
                         ucColorG_Quicksand.bDoNotTriggerTextChange = false;
                         ucColorB_Quicksand.bDoNotTriggerTextChange = false;
 
-                        if (0 == _CustumizeEffect)
+                        if (0 == iCustomizeEffect)
                             Customize_Effect.getInstance().CEDefault();
 
                         break;
@@ -1305,7 +1305,7 @@ namespace Claymore
                         ucColorG_Quicksand.bDoNotTriggerTextChange = false;
                         ucColorB_Quicksand.bDoNotTriggerTextChange = false;
 
-                        if (0 == _CustumizeEffect)
+                        if (0 == iCustomizeEffect)
                             Customize_Effect.getInstance().CEDefault();
 
                         break;
@@ -1400,7 +1400,7 @@ namespace Claymore
                         ucColorG_Quicksand.bDoNotTriggerTextChange = false;
                         ucColorB_Quicksand.bDoNotTriggerTextChange = false;
 
-                        if (0 == _CustumizeEffect)
+                        if (0 == iCustomizeEffect)
                             Customize_Effect.getInstance().CEDefault();
 
                         break;
@@ -1495,7 +1495,7 @@ namespace Claymore
                         ucColorG_Quicksand.bDoNotTriggerTextChange = false;
                         ucColorB_Quicksand.bDoNotTriggerTextChange = false;
 
-                        if (0 == _CustumizeEffect)
+                        if (0 == iCustomizeEffect)
                             Customize_Effect.getInstance().CEDefault();
 
                         break;
@@ -1590,14 +1590,14 @@ namespace Claymore
                         ucColorG_Quicksand.bDoNotTriggerTextChange = false;
                         ucColorB_Quicksand.bDoNotTriggerTextChange = false;
 
-                        if (0 == _CustumizeEffect)
+                        if (0 == iCustomizeEffect)
                             Customize_Effect.getInstance().CEDefault();
 
                         break;
                     }
             }
 
-            if (0 == _CustumizeEffect)
+            if (0 == iCustomizeEffect)
             {
                 EffectModeData[] effect_Lig = null;
                 effect_Lig = new EffectModeData[1];
@@ -1954,8 +1954,8 @@ namespace Claymore
                 }
                 else if (sender as Button == btnCustomEffectSetting)
                 {
-                    int _CustumizeEffect = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Customize Effect"));
-                    if (_CustumizeEffect == 1) // Profile use Customize Effect
+                    int iCustomizeEffect = Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Customize Effect"));
+                    if (iCustomizeEffect == 1) // Profile use Customize Effect
                     {
                         if (0 == Convert.ToInt32(IniHelper.getInstance().getCEProfile("Profile", "Default"))) // Edited Customize Effect
                         {

@@ -288,7 +288,7 @@ namespace Claymore {
 
                 tbContent[i].TextChanged += new TextChangedEventHandler(OnTextChanged);
                 tbContent[i].PreviewMouseLeftButtonDown += new MouseButtonEventHandler(OnPreviewMouseLeftButtonDown);
-                tbContent[i].LostFocus += new RoutedEventHandler(OnLostFoucs);
+                tbContent[i].LostFocus += new RoutedEventHandler(OnLostFocus);
 
                 imgApply[i] = item.Template.FindName("imgApply", item) as Image;
                 imgApply[i].Visibility = Visibility.Hidden;
@@ -335,7 +335,7 @@ namespace Claymore {
             }
         }
 
-        private void OnLostFoucs(object sender, RoutedEventArgs e) //改變profileID欄，使文字盒成唯獨模式
+        private void OnLostFocus(object sender, RoutedEventArgs e) //改變profileID欄，使文字盒成唯獨模式
         {
             try {
                 if ((TextBox)sender == tbContent[lvProfileOnKb.SelectedIndex])
@@ -344,7 +344,7 @@ namespace Claymore {
                     tbContent[lvProfileOnKb.SelectedIndex].Cursor = Cursors.Hand;
                 }
             } catch (Exception ex) {
-                OutputDebugString("[Claymore][MainPage][OnLostFoucs] Exception: " + ex.Message.ToString());
+                OutputDebugString("[Claymore][MainPage][OnLostFocus] Exception: " + ex.Message.ToString());
             }
         }
 
@@ -601,7 +601,7 @@ namespace Claymore {
                 {
                     for (int i = 0; (i < Lighting.EFFECT.Length); i++)
                     {
-                        ListViewItem item = (ListViewItem)(Lighting.getInstance().lvEffect.Items[i] as ListViewItem);
+                        ListViewItem item = Lighting.getInstance().lvEffect.Items[i] as ListViewItem;
                         if (item == null)
                         {
                             item = (Customize_Effect.getInstance().lvEffect.ItemContainerGenerator.ContainerFromIndex(i) as ListViewItem);
