@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
 
-using System.Windows.Forms;
 using System.Windows.Threading;
 
 namespace Claymore
@@ -13,7 +12,7 @@ namespace Claymore
     /// </summary>
     public partial class Customize_Effect : System.Windows.Controls.UserControl
     {
-        #region Compnents
+        #region Components
 
         private void MakeColorPattern()
         {
@@ -21,7 +20,7 @@ namespace Claymore
             rbColorPattern1_Wave.ApplyTemplate();
             rbColorPattern2_Wave.ApplyTemplate();
 
-            System.Windows.Shapes.Rectangle rect = new System.Windows.Shapes.Rectangle();
+            System.Windows.Shapes.Rectangle rect;
             LinearGradientBrush[] lgBrush = new LinearGradientBrush[5];
             for (int i = 0; i < lgBrush.Length; i++)
             {

@@ -164,10 +164,7 @@ namespace Claymore
 
                 if (strType.Equals("Increase"))
                 {
-                    Double d;
-                    d = 0;
-                    d = Math.Round(i * (1 / Convert.ToDouble(customizeRectInfo.nGradientStops - 1)),2);
-                    customizeRectInfo.GradientList.Add(d);
+                    customizeRectInfo.GradientList.Add(Math.Round(i * (1 / Convert.ToDouble(customizeRectInfo.nGradientStops - 1)), 2));
                     if (i == customizeRectInfo.nGradientStops - 1)
                     {
                         if (customizeRectInfo.iCurrentSelectedIndex != -1)
@@ -182,10 +179,7 @@ namespace Claymore
                 }
                 else if (strType.Equals("Decrease"))
                 {
-                    Double d2;
-                    d2 = 0;
-                    d2 = Math.Round(i * (1 / Convert.ToDouble(customizeRectInfo.nGradientStops - 1)), 2);
-                    customizeRectInfo.GradientList.Add(d2);
+                    customizeRectInfo.GradientList.Add(Math.Round(i * (1 / Convert.ToDouble(customizeRectInfo.nGradientStops - 1)), 2));
                 }
 
                 
